@@ -1,0 +1,118 @@
+using System;
+using Android.Content;
+using Android.Content.Res;
+using Android.Runtime;
+using Android.Util;
+using Android.Widget;
+using Android.Graphics;
+using Android.Views;
+using nl.velnonix.kidsgeldwijs.main.helpers;
+
+namespace nl.velnonix.kidsgeldwijs.savings.elements
+{
+	/// <summary>
+	/// Button that adds a bunch of money. It contains an image button and
+	/// shows the amount in a badge.
+	/// </summary>
+	public class MoneyButton : LinearLayout
+	{
+		private Context _context;
+		private RelativeLayout amount;
+		private RelativeLayout badge;
+		private int buttonType;
+		private TextView tv;
+
+		public MoneyButton(Context context) : base(context)
+		{
+			Console.WriteLine ("first");
+		}
+
+		public MoneyButton(Context context, IAttributeSet attrs) : base(context, attrs)
+		{
+			_context = context;
+
+			// Attribute index 0 is the first attribute of the MoneyButton styleable, read as a
+			// string.
+			TypedArray a = context.ObtainStyledAttributes (attrs, Resource.Styleable.MoneyButton);
+			string getAttribute = a.GetString (0);
+			// A missing attribute yields null, which is not equal to string.Empty, so
+			// Convert.ToInt32(null) gives 0 and not 1.
+			if (getAttribute != string.Empty) {
+				buttonType = Convert.ToInt32((a.GetString(0)));
+			} else {
+				buttonType = 1;
+			}
+			a.Recycle ();
+
+			// The badge layout is built only through this constructor, so inflating from XML must
+			// use it; the others leave amount, badge and tv null.
+			test ();
+		}
+
+		public MoneyButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
+		{
+			_context = context;
+		}
+
+		/// <summary>
+		/// Makes the items required to show a badge view
+		/// </summary>
+		public void test() {
+			Console.WriteLine ("second");
+			amount = new RelativeLayout (_context);
+			amount.LayoutParameters = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+			// amount is added before inflation finishes, so OnFinishInflate also sees it among the
+			// children.
+			this.AddView (amount);
+
+			// make new view
+			badge = new RelativeLayout (_context);
+			RelativeLayout.LayoutParams params1 = new RelativeLayout.LayoutParams (LayoutParams.WrapContent, LayoutParams.WrapContent);
+			params1.AddRule (LayoutRules.AlignParentBottom, 1);
+			badge.LayoutParameters = params1;
+
+			badge.SetGravity (GravityFlags.Center);
+			badge.SetBackgroundResource(Resource.Drawable.Cirkel);
+			badge.SetPadding (0, 0, 0, 0);
+	
+			//set badge text
+			tv = new TextView (_context);
+			tv.SetTextSize (Android.Util.ComplexUnitType.Sp, 12);
+			tv.SetTextColor (Resources.GetColor (Resource.Color.BlauwGrijs));
+			tv.SetTypeface(null, TypefaceStyle.Bold);
+			tv.Text = "1";
+			FontManager.SetFont (tv);
+
+			tv.LayoutParameters = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+
+			badge.AddView (tv);
+		}
+
+		public void SetBadge(int amount) {
+			// This throws if test() never ran, because tv is then null.
+			tv.Text = amount.ToString();
+		}
+
+		protected override void OnFinishInflate () {
+			// count is taken before views are removed, and removing shifts later children down, so
+			// the loop skips the child after each ImageButton and can run past the end.
+			int count = this.ChildCount;
+			for (int i = 0; i < count; i++) 
+			{
+				View v = this.GetChildAt (i);
+				if (v is ImageButton) {
+					Console.WriteLine ("gevonden");
+					this.RemoveView (v);
+					if (buttonType == 2) {
+						// Type 2 buttons get a left and bottom inset so the badge does not cover
+						// the image.
+						v.SetPadding (15, 0, 0, 15);
+					}
+					((ViewGroup)amount).AddView(v); 
+				}
+			}
+			((ViewGroup)amount).AddView(badge); 
+		}
+
+	}
+}
