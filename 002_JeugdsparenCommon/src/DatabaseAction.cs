@@ -1,0 +1,9 @@
+namespace Jeugdsparen_Common
+{
+    public enum DatabaseAction
+    {
+        Insert,
+        Update,
+        Delete
+    }
+}
