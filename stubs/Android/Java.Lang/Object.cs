@@ -2,10 +2,16 @@
 // settable property, so sqlite-net maps none of it as a column of the rows that derive from it.
 namespace Java.Lang
 {
-    public class Object : System.IDisposable
+    public class Object : System.IDisposable, Android.Runtime.IJavaObject
     {
         public void Dispose()
         {
+        }
+
+        /// <summary>Java's clone(): an object that is not Cloneable cannot be copied.</summary>
+        protected virtual Object Clone()
+        {
+            throw new CloneNotSupportedException(GetType().FullName);
         }
 
         public static implicit operator Object(string value)
@@ -29,7 +35,14 @@ namespace Java.Lang
         }
 
         /// <summary>The .NET value that this Java object wraps, or the object itself.</summary>
-        internal virtual object Value => this;
+        internal virtual object JavaValue => this;
+    }
+
+    public class CloneNotSupportedException : Exception
+    {
+        public CloneNotSupportedException(string message) : base(message)
+        {
+        }
     }
 
     public sealed class String : Object
@@ -41,7 +54,7 @@ namespace Java.Lang
             _value = value;
         }
 
-        internal override object Value => _value;
+        internal override object JavaValue => _value;
 
         public override string ToString() => _value;
     }
@@ -55,7 +68,7 @@ namespace Java.Lang
             _value = value;
         }
 
-        internal override object Value => _value;
+        internal override object JavaValue => _value;
 
         public override string ToString() => System.Convert.ToString(_value, System.Globalization.CultureInfo.CurrentCulture);
     }

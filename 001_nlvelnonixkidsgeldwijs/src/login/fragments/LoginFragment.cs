@@ -3,13 +3,10 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Android.Graphics;
-using nl.velnonix.kidsgeldwijs.controllers;
 using Jeugdsparen_Common;
 using nl.velnonix.kidsgeldwijs.login.interfaces;
 using nl.velnonix.kidsgeldwijs.main.fragments;
-using nl.velnonix.kidsgeldwijs.login.controllers;
 using Android.Content;
-using nl.velnonix.kidsgeldwijs.main.activities;
 using nl.velnonix.kidsgeldwijs.main.interfaces;
 namespace nl.velnonix.kidsgeldwijs.login.fragments
 {

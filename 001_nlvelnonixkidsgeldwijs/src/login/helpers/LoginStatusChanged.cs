@@ -8,7 +8,6 @@ using Android.Widget;
 using Java.Lang;
 using nl.velnonix.kidsgeldwijs.login.activities;
 using nl.velnonix.kidsgeldwijs.login.interfaces;
-using nl.velnonix.kidsgeldwijs.login.controllers;
 using Jeugdsparen_Common;
 
 namespace nl.velnonix.kidsgeldwijs.login.helpers

@@ -8,14 +8,11 @@ using Android.Preferences;
 using Android.Views;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Graphics.Drawables.Shapes;
 using Android.Views.Animations;
 using Java.Lang;
 using Jeugdsparen_Common;
 
-using Jeugdsparen_Common.Model;
 using Newtonsoft.Json.Linq;
-using Android.Text.Method;
 using nl.velnonix.kidsgeldwijs.main.helpers;
 using nl.velnonix.kidsgeldwijs.main.interfaces;
 

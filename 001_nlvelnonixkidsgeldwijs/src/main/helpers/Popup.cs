@@ -64,7 +64,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
         /// <param name="_element">the element, the popup will be position in relation to.</param>
         /// <param name="_position">The position.</param>
         /// <param name="_id">The string id to be displayed inside the popup.</param>
-        public void Display(Context _context, View _element, PopupPosition _position, int _id, bool _hideCheckbox, Java.Lang.Object[] values)
+        public void Display(Context _context, View _element, PopupPosition _position, int _id, bool _hideCheckbox, params Java.Lang.Object[] values)
         {
 
             this.context = _context;

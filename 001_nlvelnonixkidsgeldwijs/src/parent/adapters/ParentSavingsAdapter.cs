@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using nl.velnonix.kidsgeldwijs.main.helpers;
 using Jeugdsparen_Common;
-using Default = Jeugdsparen_Common.Default;
 
 namespace nl.velnonix.kidsgeldwijs.parent.adapters
 {

@@ -10,7 +10,6 @@ using nl.velnonix.kidsgeldwijs.login.activities;
 using Jeugdsparen_Common;
 using Android.Util;
 using Android.Net;
-using Jeugdsparen_Common.Enumerations;
 
 namespace nl.velnonix.kidsgeldwijs.parent.fragments
 {

@@ -13,7 +13,6 @@ using nl.velnonix.kidsgeldwijs.savings.interfaces;
 using nl.velnonix.kidsgeldwijs.main.fragments;
 using nl.velnonix.kidsgeldwijs.main.helpers;
 using nl.velnonix.kidsgeldwijs.main.interfaces;
-using nl.velnonix.kidsgeldwijs.profile.fragments;
 using nl.velnonix.kidsgeldwijs.login.activities;
 
 using System.Collections.Generic;

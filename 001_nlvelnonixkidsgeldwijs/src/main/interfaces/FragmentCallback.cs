@@ -1,0 +1,9 @@
+namespace nl.velnonix.kidsgeldwijs.main.interfaces
+{
+    /// <summary>
+    /// Callback that a GeneralFragment can be given by its host.
+    /// </summary>
+    public interface FragmentCallback
+    {
+    }
+}

@@ -1,0 +1,71 @@
+// Part of the Android stand-in: one window on the device's screen (an activity, a popup added
+// with WindowManager.AddView, or a dialog), with its place, its layout pass and its focus.
+using System;
+using Android.Content;
+using Android.Views;
+
+namespace StandIn
+{
+    public sealed class Window : Java.Lang.Object
+    {
+        internal Window(View root, WindowManagerLayoutParams lp, Context owner, string kind)
+        {
+            Root = root;
+            Params = lp;
+            Owner = owner;
+            Kind = kind;
+        }
+
+        public View Root { get; }
+        public WindowManagerLayoutParams Params { get; internal set; }
+        public Context Owner { get; }
+
+        /// <summary>activity, popup or dialog.</summary>
+        public string Kind { get; }
+
+        public int X { get; private set; }
+        public int Y { get; private set; }
+        public View Focused { get; private set; }
+
+        internal void SetFocus(View view)
+        {
+            if (Focused == view)
+            {
+                return;
+            }
+            View old = Focused;
+            Focused = view;
+            old?.OnFocusChanged(false);
+            view?.OnFocusChanged(true);
+        }
+
+        internal void ScheduleLayout()
+        {
+            Device.Current?.ScheduleLayout();
+        }
+
+        /// <summary>Sizes the window from its parameters and lays its views out.</summary>
+        internal void Layout(int screenWidth, int screenHeight)
+        {
+            int w = Params.Width >= 0 ? Params.Width : screenWidth;
+            int h = Params.Height >= 0 ? Params.Height : screenHeight;
+            var lp = new ViewGroup.LayoutParams(Params.Width == ViewGroup.LayoutParams.WrapContent ? ViewGroup.LayoutParams.WrapContent : w,
+                Params.Height == ViewGroup.LayoutParams.WrapContent ? ViewGroup.LayoutParams.WrapContent : h);
+            ViewGroup.LayoutParams saved = Root.LayoutParameters;
+            Root.LayoutParametersSilently = lp;
+            Root.MeasureView(w, h);
+            Root.LayoutParametersSilently = saved;
+            if ((Params.Gravity & GravityFlags.Center) == GravityFlags.Center)
+            {
+                X = (screenWidth - Root.MeasuredWidth) / 2;
+                Y = (screenHeight - Root.MeasuredHeight) / 2;
+            }
+            else
+            {
+                X = Params.X;
+                Y = Params.Y;
+            }
+            Root.LayoutView(0, 0);
+        }
+    }
+}
