@@ -229,6 +229,9 @@ namespace nl.velnonix.kidsgeldwijs {
 			// aapt resource value: 0x7f020102
 			public const int btn_KleurplaatSpaarpot = 2130837762;
 			
+			// aapt resource value: 0x7f02012d
+			public const int buttonAddItem = 2130837805;
+			
 			// aapt resource value: 0x7f020103
 			public const int chore_default_1 = 2130837763;
 			
@@ -280,6 +283,9 @@ namespace nl.velnonix.kidsgeldwijs {
 			// aapt resource value: 0x7f020113
 			public const int imagepicker_gallery = 2130837779;
 			
+			// aapt resource value: 0x7f02012e
+			public const int info = 2130837806;
+			
 			// aapt resource value: 0x7f020114
 			public const int input_field_error = 2130837780;
 			
@@ -301,6 +307,9 @@ namespace nl.velnonix.kidsgeldwijs {
 			// aapt resource value: 0x7f02011a
 			public const int overview_no_child_selected = 2130837786;
 			
+			// aapt resource value: 0x7f02012f
+			public const int periodiekActiefImage = 2130837807;
+			
 			// aapt resource value: 0x7f02011b
 			public const int pictogram_avatar = 2130837787;
 			
@@ -309,6 +318,9 @@ namespace nl.velnonix.kidsgeldwijs {
 			
 			// aapt resource value: 0x7f02011d
 			public const int pictogram_photo = 2130837789;
+			
+			// aapt resource value: 0x7f020130
+			public const int potlood = 2130837808;
 			
 			// aapt resource value: 0x7f02011e
 			public const int rectangle_input_errorstate = 2130837790;
@@ -826,9 +838,6 @@ namespace nl.velnonix.kidsgeldwijs {
 			// aapt resource value: 0x7f0801cc
 			public const int layout_toggle_safe_right = 2131231180;
 			
-			// aapt resource value: 0x7f0801cd
-			public const int layout_tutorial = 2131231181;
-			
 			// aapt resource value: 0x7f0801ce
 			public const int layover_holder = 2131231182;
 			
@@ -1212,9 +1221,6 @@ namespace nl.velnonix.kidsgeldwijs {
 		}
 		
 		public partial class String {
-			
-			// aapt resource value: 0x7f0700f8
-			public const int DATABASE_PREFERENCE_NAME = 2131165432;
 			
 			// aapt resource value: 0x7f0700f9
 			public const int ElveviaKamaAmount = 2131165433;

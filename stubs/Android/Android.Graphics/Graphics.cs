@@ -59,6 +59,8 @@ namespace Android.Graphics
         internal SKColor ToSk() => new SKColor(R, G, B, A);
 
         public bool Equals(Color other) => _argb == other._argb;
+        public static bool operator ==(Color a, Color b) => a.Equals(b);
+        public static bool operator !=(Color a, Color b) => !a.Equals(b);
         public override bool Equals(object obj) => obj is Color c && Equals(c);
         public override int GetHashCode() => (int)_argb;
         public override string ToString() => "#" + _argb.ToString("x8");

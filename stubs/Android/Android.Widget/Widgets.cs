@@ -174,6 +174,10 @@ namespace Android.Widget
             {
                 s += " hint=\"" + _hint + "\"";
             }
+            if (CurrentTextColor != Color.Black)
+            {
+                s += " color=" + CurrentTextColor;
+            }
             return s;
         }
 

@@ -314,13 +314,42 @@ namespace StandIn
             });
         }
 
+        /// <summary>A view's line and, below it, its children's; repeated leaf lines are counted once.</summary>
         private static void Describe(StringBuilder sb, View view, int depth)
         {
             if (view.Visibility != ViewStates.Visible)
             {
                 return;
             }
-            sb.Append(' ', depth * 2).Append(view.GetType().Name);
+            sb.Append(' ', depth * 2).Append(Line(view)).Append('\n');
+            if (!(view is ViewGroup group))
+            {
+                return;
+            }
+            var children = group.Children.Where(c => c.Visibility == ViewStates.Visible).ToList();
+            for (int i = 0; i < children.Count; i++)
+            {
+                View child = children[i];
+                int same = 1;
+                while (!(child is ViewGroup) && i + same < children.Count && !(children[i + same] is ViewGroup) && Line(children[i + same]) == Line(child))
+                {
+                    same++;
+                }
+                if (same > 1)
+                {
+                    sb.Append(' ', (depth + 1) * 2).Append(Line(child)).Append(" (x").Append(same).Append(")\n");
+                    i += same - 1;
+                }
+                else
+                {
+                    Describe(sb, child, depth + 1);
+                }
+            }
+        }
+
+        private static string Line(View view)
+        {
+            var sb = new StringBuilder(view.GetType().Name);
             string id = IdName(view.Id);
             if (id != null)
             {
@@ -347,14 +376,7 @@ namespace StandIn
             {
                 sb.Append(" focused");
             }
-            sb.Append('\n');
-            if (view is ViewGroup group)
-            {
-                foreach (View child in group.Children)
-                {
-                    Describe(sb, child, depth + 1);
-                }
-            }
+            return sb.ToString();
         }
 
         /// <summary>The nth visible view with this id name, in the order the screen lists them.</summary>

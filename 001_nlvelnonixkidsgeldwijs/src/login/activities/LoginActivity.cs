@@ -166,7 +166,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 				AnimateSafe (0, false);
 			}
 			
-			BusinessLogic.Instance.UpdateZakgeldVoorIedereen (Resources.GetString (Resource.String.DATABASE_PREFERENCE_NAME));
+			BusinessLogic.Instance.UpdateZakgeldVoorIedereen (Resources.GetString (Resource.String.new_day));
 			
 			// With no profiles at all, the first run shows the logo behind the overlay. The safe
 			// opens at once with the tutorial footer, and its open animation starts the tutorial.
@@ -252,14 +252,17 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 
 			
 				// Back on the open safe, with no overlay, logs out and closes the safe instead of
-				// leaving the activity.
-				if (this.FragmentManager.BackStackEntryCount == 0 && this._safeOpen) {
+				// leaving the activity. A flipped keypad is on the back stack too, but is no overlay.
+				if (this.FragmentManager.BackStackEntryCount == (mShowingBack ? 1 : 0) && this._safeOpen) {
 					if(this.savings != null || this.parentOverview != null){
 						LoginMonitor.Instance.IsLoggedIn = false;
 						this.AnimateSafe();
 					}else{
 						base.OnBackPressed ();
 					}
+				}else if (this.FragmentManager.BackStackEntryCount == 1 && mShowingBack && !this._safeOpen) {
+					// Back on the flipped keypad flips it back, as its switch does.
+					turnKeypad(buttonTurnKeypad);
 				}else{
 					base.OnBackPressed ();
 				}
@@ -590,7 +593,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 				this.tutorialShown = true;
 				_tutorialFragment = new TutorialFragment(this);
 				FragmentManager.BeginTransaction ()
-					.Replace (Resource.Id.layout_tutorial, _tutorialFragment)
+					.Replace (Resource.Id.TutorialFragementOverLay, _tutorialFragment)
 						.Commit ();
 				// The tutorial runs against the savings fragment already in the container. Demo
 				// mode is posted so it runs after the tutorial transaction.
@@ -826,6 +829,10 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 					this.FragmentManager.PopBackStack(this.FragmentManager.GetBackStackEntryAt(this.FragmentManager.BackStackEntryCount - i).Id, PopBackStackFlags.Inclusive);
 					GC.Collect();
 				}
+				// That also popped a flipped keypad, so its switch is set back to the dial.
+				mShowingBack = false;
+				buttonTurnKeypad.Activated = false;
+				buttonTurnKeypad.SetImageDrawable(Resources.GetDrawable(Resource.Drawable.switch_off));
 				
 				// The create-vault overlay only appears after the safe has fully closed.
 				if (runFirstTime)

@@ -278,7 +278,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
             //Stores the images on the device
             string applicationFolderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
-            string datestring = DateTime.Now.ToString("yyyyMMddHHmmss");
+            string datestring = DateTime.Now.ToString("yyyyMMddHHmmssfff");
             string filenameRegular = System.IO.Path.Combine(applicationFolderPath, datestring + "_regular" + ".png");
             string filenameBorderNormal = System.IO.Path.Combine(applicationFolderPath, datestring + "_border_normal" + ".png");
             string filenameBorderSelected = System.IO.Path.Combine(applicationFolderPath, datestring + "_border_selected" + ".png");
