@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +25,12 @@ namespace KidsGeldWijs.Tests
 
         protected AppTest()
         {
+            // A new process: the app's singletons (BusinessLogic with its listeners, Popup,
+            // LoginMonitor ...) start again.
+            foreach (Type type in new[] { typeof(Jeugdsparen_Common.BusinessLogic), typeof(nl.velnonix.kidsgeldwijs.Splash) }.SelectMany(t => t.Assembly.GetTypes()))
+            {
+                type.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
+            }
             foreach (string dir in Directory.GetDirectories(Home))
             {
                 Directory.Delete(dir, true);

@@ -568,8 +568,21 @@ namespace StandIn
             _looper.WaitIdle();
         }
 
+        /// <summary>Closes the app: every activity is destroyed, then the UI thread ends.</summary>
         public void Quit()
         {
+            if (_looper != null && Crash == null && _activities.Count > 0)
+            {
+                Run(() =>
+                {
+                    foreach (Activity activity in _activities.AsEnumerable().Reverse().ToList())
+                    {
+                        activity.PerformPause();
+                        activity.PerformStop();
+                        Destroy(activity);
+                    }
+                });
+            }
             _looper?.Quit();
             if (Current == this)
             {
