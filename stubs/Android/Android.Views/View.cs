@@ -104,6 +104,14 @@ namespace Android.Views
 
         public Java.Lang.Object Tag { get; set; }
 
+        private static int _nextGeneratedId = 1;
+
+        /// <summary>An id for a view made at run time; it never equals a resource id (0x7f...).</summary>
+        public static int GenerateViewId()
+        {
+            return System.Threading.Interlocked.Increment(ref _nextGeneratedId);
+        }
+
         public ViewStates Visibility
         {
             get => _visibility;

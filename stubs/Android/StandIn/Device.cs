@@ -356,6 +356,10 @@ namespace StandIn
                 sb.Append(' ').Append(id);
             }
             sb.Append(view.Describe());
+            if (view.Background != null && !(view.Background is Android.Graphics.Drawables.ColorDrawable))
+            {
+                sb.Append(" bg=").Append(view.Background.Name);
+            }
             if (!view.Enabled)
             {
                 sb.Append(" disabled");

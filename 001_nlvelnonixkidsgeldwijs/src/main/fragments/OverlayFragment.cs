@@ -95,8 +95,11 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
             // The content fragment is placed during view creation, so recreating the view replaces
-            // it again.
-            transaction.Replace(Resource.Id.flOverlayFragment, fragment);
+            // it again. The frame gets an id of its own, so an overlay opened from within another
+            // overlay fills its own frame and leaves the other's content in place.
+            View frame = view.FindViewById(Resource.Id.flOverlayFragment);
+            frame.Id = View.GenerateViewId();
+            transaction.Replace(frame.Id, fragment);
             transaction.Commit();
 
             return view;
