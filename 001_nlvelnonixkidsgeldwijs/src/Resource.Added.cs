@@ -418,9 +418,6 @@ namespace nl.velnonix.kidsgeldwijs {
 			// aapt resource value: 0x7f080140
 			public const int LoginParentButton = 2131231040;
 			
-			// aapt resource value: 0x7f080141
-			public const int MainContainer = 2131231041;
-			
 			// aapt resource value: 0x7f080142
 			public const int MoneyAmount = 2131231042;
 			

@@ -120,6 +120,7 @@ namespace Android.App
         private int _state;
         private int _nextId;
         private bool _executing;
+        private bool _popping;
         internal readonly List<Fragment> Added = new List<Fragment>();
         internal bool StateSaved;
 
@@ -285,11 +286,19 @@ namespace Android.App
             {
                 return false;
             }
+            // As on Android, fragments that popping brings back are brought up to the
+            // activity's state only after the last entry is undone.
+            _popping = true;
             for (int i = _backStack.Count - 1; i >= index; i--)
             {
                 BackStackRecord record = _backStack[i];
                 _backStack.RemoveAt(i);
                 record.Undo();
+            }
+            _popping = false;
+            foreach (Fragment fragment in Added.ToList())
+            {
+                MoveToState(fragment, _state);
             }
             return true;
         }
@@ -307,7 +316,10 @@ namespace Android.App
             fragment.Tag = tag ?? fragment.Tag;
             fragment.IsHidden = false;
             Added.Add(fragment);
-            MoveToState(fragment, _state);
+            if (!_popping)
+            {
+                MoveToState(fragment, _state);
+            }
         }
 
         /// <summary>

@@ -255,7 +255,7 @@ namespace nl.velnonix.kidsgeldwijs.chores.adapters
 		/// </summary>
 		/// <returns>The unfinished karweien.</returns>
 		internal int GetUnfinishedChoreCount() {
-			return CountChores (true);
+			return CountChores (false);
 		}
 
 		/// <summary>
@@ -263,7 +263,7 @@ namespace nl.velnonix.kidsgeldwijs.chores.adapters
 		/// </summary>
 		/// <returns>The finished karweien.</returns>
 		internal int GetFinishedChoreCount() {
-			return CountChores (false);
+			return CountChores (true);
 		}
 
 		/// <summary>

@@ -168,8 +168,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			// first get id of current user
 			userID = Global.GetUserId(_context);
 
-			// Unfinished chores come first under the Karwei_Done header string and finished ones
-			// under Karweien_Todo; each header is only added when its section is not empty.
+			// Unfinished chores come first under the Karweien_Todo header string and finished ones
+			// under Karwei_Done; each header is only added when its section is not empty.
 			List<Java.Lang.Object> itemsInList = new List<Java.Lang.Object>();
 
 			List<Karwei> executedChoresList = BusinessLogic.Instance.GetKarweiGehaaldVoorProfiel(userID);
@@ -185,13 +185,13 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			unfinishedKarweienCount = currentChores.Count;
 			if (unfinishedKarweienCount > 0) 
 			{
-				itemsInList.Add (secondHeader);
+				itemsInList.Add (firstheader);
 				itemsInList.AddRange (currentChores);
 
 			}
 			if (executedChoresList.Count() > 0) 
 			{
-				itemsInList.Add (firstheader);
+				itemsInList.Add (secondHeader);
 				itemsInList.AddRange (executedChoresList);
 			}
 

@@ -145,7 +145,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 						try
 						{
 							button_savings.Selected = true;
-							FragmentManager.BeginTransaction().Replace(Resource.Id.MainContainer, savings).Commit();
+							FragmentManager.BeginTransaction().Replace(Resource.Id.savingsFragment, savings).Commit();
 						}
 						catch {}
 						// The footer stays disabled until the new fragment re-enables it through
@@ -180,7 +180,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 						try
 						{
 							button_chores.Selected = true;
-							FragmentManager.BeginTransaction().Replace(Resource.Id.MainContainer, chores).Commit();
+							FragmentManager.BeginTransaction().Replace(Resource.Id.savingsFragment, chores).Commit();
 						}
 						catch {}
 						DisableFooterButtons();

@@ -163,6 +163,7 @@ namespace nl.velnonix.kidsgeldwijs.main.views
                         {
                             _path.LineTo(motionEvent.GetHistoricalX(pointerIndex, i), motionEvent.GetHistoricalY(pointerIndex, i));
                         }
+                        _path.LineTo(motionEvent.GetX(pointerIndex), motionEvent.GetY(pointerIndex));
 
                         Invalidate();
 
