@@ -202,12 +202,12 @@ namespace KidsGeldWijs.Tests
         {
             Profiel tim = Seed("Tim", "1234");
             StartLoggedIn(tim);
-            OpenTab("button_explanation", "flOverlayFragment");
+            OpenTab("button_explanation", "rlOverlayBackground");
             Assert.Contains("TextView \"Met klusjes verdien je extra geld.", Screen());
 
             Device.Quit();
             StartLoggedIn(Seed("Mama", "2222", ouder: true));
-            OpenTab("button_explanation", "flOverlayFragment");
+            OpenTab("button_explanation", "rlOverlayBackground");
             Assert.Contains("TextView \"Met klusjes verdient uw kind extra zakgeld.", Screen());
         }
 

@@ -37,7 +37,7 @@ namespace StandIn
         private readonly List<string> _log = new List<string>();
         private Looper _looper;
         private bool _layoutScheduled;
-        private long _lastLayout = -1;
+        private bool _inTraversal;
         private View _gestureTarget;
         private View _gestureView;
 
@@ -143,7 +143,7 @@ namespace StandIn
                     throw new DeviceException("the app has stopped");
                 }
             }
-            _looper.WaitIdle();
+            WaitSettled();
             if (error != null)
             {
                 throw error;
@@ -251,14 +251,24 @@ namespace StandIn
             }
             _layoutScheduled = true;
             // A layout asked for by a layout listener waits for the next frame.
-            long delay = _lastLayout == _looper.Now ? 16 : 0;
-            _looper.Post(Traverse, delay);
+            _looper.Post(Traverse, _inTraversal ? 16 : 0);
+        }
+
+        /// <summary>Waits until nothing is due, layouts asked for by layout listeners included (a few frames at most).</summary>
+        private void WaitSettled()
+        {
+            _looper.WaitIdle();
+            for (int frames = 0; frames < 10 && _layoutScheduled; frames++)
+            {
+                Thread.Sleep(17);
+                _looper.WaitIdle();
+            }
         }
 
         private void Traverse()
         {
             _layoutScheduled = false;
-            _lastLayout = _looper.Now;
+            _inTraversal = true;
             foreach (Window window in _windows.ToList())
             {
                 window.Layout(ScreenWidth, ScreenHeight);
@@ -270,6 +280,7 @@ namespace StandIn
                     view.ObserverIfAny?.DispatchGlobalLayout();
                 }
             }
+            _inTraversal = false;
         }
 
         private static IEnumerable<View> Walk(View root, bool visibleOnly)
@@ -569,7 +580,7 @@ namespace StandIn
         public void Wait(int millis)
         {
             Thread.Sleep(millis);
-            _looper.WaitIdle();
+            WaitSettled();
         }
 
         /// <summary>Closes the app: every activity is destroyed, then the UI thread ends.</summary>
