@@ -206,6 +206,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 				bool UpdateZakgeldVoorProfielResult = BusinessLogic.Instance.UpdateZakgeldVoorProfiel(profiel.Id, this.Resources.GetString(Resource.String.ElveviaKamaAmount));
 				if (UpdateZakgeldVoorProfielResult) {
 					BusinessLogic.Instance.UpdateBerichtenCounters();
+					profiel = BusinessLogic.Instance.GetProfiel(profiel.Id);
 				}
 			}
 
@@ -692,7 +693,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 								button.Visibility = ViewStates.Visible;
 
 								// Get Fragment and update savings info
-								var fragmentid = (int)(typeof(Resource.Id).GetField("klus"+hit.ToString()).GetValue(null));
+								var fragmentid = list_objects[hit - 1];
 
 									// Takes one unit of the dropped value out of the current split
 									// before the profile counts are rewritten from it.

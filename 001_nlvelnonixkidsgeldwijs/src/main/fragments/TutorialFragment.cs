@@ -126,7 +126,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 				view.SetBackgroundDrawable(shape); 
 				Popup.Instance.ClickHandler = this;
 				// On the last step -1 is passed in place of the skip-button drawable.
-				Popup.Instance.Display (Activity, tutorial.elementToPositionTo, tutorial.popupPosition, tutorial.titleResource, tutorial.contentResource, tutorialIndex == tutorialList.Count - 1 ? -1 : Resource.Drawable.skip_button, true);
+				Popup.Instance.Display (Activity, tutorial.elementToPositionTo, tutorial.popupPosition, tutorial.contentResource, tutorial.titleResource, tutorialIndex == tutorialList.Count - 1 ? -1 : Resource.Drawable.skip_button, true);
 			} 
 			else 
 			{
