@@ -225,12 +225,9 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             money.Text = string.Format( Resources.GetString( Resource.String.money_with_euro ), selectedProfile.spaarpotTotaleWaarde.ToString( "#,##0.00" ) );
             vaultCode.Text = string.Format( "{0} {1}", Resources.GetString( Resource.String.parentoverview_vaultcode ), selectedProfile.pin );
 
-            // This runs before childProfileId is updated, so it still receives the previously
-            // selected child's id.
-            _childInformationLists.SelectSavings( childProfileId );
-
             // remember profile
             childProfileId = selectedProfile.Id;
+            _childInformationLists.SelectSavings( childProfileId );
             // The local lookup is not used; the marker is driven only by
             // SetCorrectPeriodicDepositImage.
             var btnPeriodiek = View.FindViewById<ImageButton>(Resource.Id.btnPeriodiek);
@@ -345,8 +342,8 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
                 vaultCode.Text = Resources.GetString( Resource.String.parentoverview_vaultcode );
             }
 
-            // The information lists get the id directly so they show the same child as the header.
-            _childInformationLists.childProfileId = childProfileId;
+            // The information lists show the same child as the header.
+            _childInformationLists.SelectSavings( childProfileId );
 
             var btnPeriodiek = View.FindViewById<ImageButton>(Resource.Id.btnPeriodiek);
             SetCorrectPeriodicDepositImage( childProfileId );
