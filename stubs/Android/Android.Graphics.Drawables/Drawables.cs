@@ -48,7 +48,7 @@ namespace Android.Graphics.Drawables
         public BitmapDrawable(Bitmap bitmap)
         {
             Bitmap = bitmap;
-            Name = "bitmap";
+            Name = bitmap?.Source ?? "bitmap";
         }
 
         public BitmapDrawable(Resources res, Bitmap bitmap) : this(bitmap)

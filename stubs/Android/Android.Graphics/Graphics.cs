@@ -499,6 +499,7 @@ namespace Android.Graphics
     public class Bitmap : Java.Lang.Object
     {
         internal SKBitmap Value;
+        internal string Source;
 
         internal Bitmap(SKBitmap value)
         {
@@ -723,7 +724,8 @@ namespace Android.Graphics
                     opts.OutWidth = bitmap.Width;
                     opts.OutHeight = bitmap.Height;
                 }
-                return new Bitmap(bitmap);
+                // A picture from the assets is listed on the screen by its asset name.
+                return new Bitmap(bitmap) { Source = (stream as AssetManager.AssetInputStream)?.AssetName };
             }
         }
     }

@@ -413,15 +413,41 @@ namespace StandIn
             Run(() =>
             {
                 View view = a == MotionEventActions.Down || _gestureView == null ? Find(id) : _gestureView;
-                DeliverTouch(view, a, x, y);
+                DeliverTouch(view, a, x, y, true);
             });
+        }
+
+        /// <summary>
+        /// As Android does with a down: the children under the point, topmost first, then the view
+        /// itself; the one that takes it gets the rest of the gesture.
+        /// </summary>
+        private bool DownInto(View view, float rawX, float rawY)
+        {
+            if (view is ViewGroup group)
+            {
+                foreach (View child in group.Children.Reverse())
+                {
+                    int[] at = new int[2];
+                    child.GetLocationOnScreen(at);
+                    if (child.Visibility == ViewStates.Visible && rawX >= at[0] && rawX < at[0] + child.Width && rawY >= at[1] && rawY < at[1] + child.Height && DownInto(child, rawX, rawY))
+                    {
+                        return true;
+                    }
+                }
+            }
+            if (view.DispatchTouchEvent(EventFor(view, MotionEventActions.Down, rawX, rawY)))
+            {
+                _gestureTarget = view;
+                return true;
+            }
+            return false;
         }
 
         /// <summary>
         /// Down goes to the view and, while nobody takes it, up to its parents; the rest of the
         /// gesture goes to the view that took the down.
         /// </summary>
-        private void DeliverTouch(View view, MotionEventActions action, float x, float y)
+        private void DeliverTouch(View view, MotionEventActions action, float x, float y, bool intoChildren = false)
         {
             int[] location = new int[2];
             view.GetLocationOnScreen(location);
@@ -431,7 +457,11 @@ namespace StandIn
             {
                 _gestureView = view;
                 _gestureTarget = null;
-                for (View target = view; target != null; target = target.Parent as View)
+                if (intoChildren && DownInto(view, rawX, rawY))
+                {
+                    return;
+                }
+                for (View target = intoChildren ? view.Parent as View : view; target != null; target = target.Parent as View)
                 {
                     if (target.DispatchTouchEvent(EventFor(target, action, rawX, rawY)))
                     {

@@ -184,7 +184,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 		}
 
 		/// <summary>
-		/// Render without clear: the new preview and markers are added over the old side's views.
+		/// The old side's views and marker handlers are cleared before the other side is rendered.
 		/// </summary>
 		public void flip(RelativeLayout view, Activity a) {
 			if (onFront) {
@@ -192,7 +192,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			} else {
 				onFront = true;
 			}
-			render (view, a, false, true);
+			clear ();
+			render (view, a, true, true);
 		}
 
 		public void render(RelativeLayout view,Activity a, bool clear = true, bool flip = false) {

@@ -129,8 +129,13 @@ namespace Android.Content.Res
             return int.Parse(ValueOf(id, "integer").Value.Trim(), CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A colour resource gives a drawable of that colour, as on Android.</summary>
         public Drawable GetDrawable(int id)
         {
+            if (Entry(id).Kind == "color")
+            {
+                return new ColorDrawable(GetColor(id));
+            }
             return Drawable.CreateFromResource(this, id);
         }
 
@@ -220,13 +225,23 @@ namespace Android.Content.Res
             {
                 throw new Java.IO.FileNotFoundException(fileName);
             }
-            return File.OpenRead(path);
+            return new AssetInputStream(fileName, path);
         }
 
         public string[] List(string path)
         {
             string dir = System.IO.Path.Combine(_root, path);
             return Directory.Exists(dir) ? Directory.GetFileSystemEntries(dir).Select(System.IO.Path.GetFileName).ToArray() : new string[0];
+        }
+
+        public sealed class AssetInputStream : FileStream
+        {
+            internal AssetInputStream(string assetName, string path) : base(path, FileMode.Open, FileAccess.Read)
+            {
+                AssetName = assetName;
+            }
+
+            public string AssetName { get; }
         }
     }
 

@@ -61,6 +61,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
         /// </summary>
         public override void render(RelativeLayout view, Activity a, float w, float h)
         {
+            flipImages.Clear();
+            lastIndex = 0;
             foreach (string flipImageUrl in flipImagesUrls)
             {
                 try
