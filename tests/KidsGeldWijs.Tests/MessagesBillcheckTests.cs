@@ -98,26 +98,26 @@ namespace KidsGeldWijs.Tests
             OpenBillcheck();
             string screen = Screen();
             Assert.Contains("bill_title \"Nieuw - 5 euro\"\nRelativeLayout layover_holder\nImageView image=bills/5euro/front.png\n", screen);
-            Assert.Contains("LinearLayout new_bills\nImageButton image=bills/5euro/thumb.png\nLinearLayout old_bills\nImageButton image=bills/10euro/thumb.png\n", screen);
+            Assert.Contains("LinearLayout new_bills\nImageButton image=bills/5euro/thumb.png bg=bill_active\nLinearLayout old_bills\nImageButton image=bills/10euro/thumb.png\n", screen);
 
             Press("old_bills", 80, 50);
             Assert.Equal("Nieuw - 10 euro", Text("bill_title"));
-            Assert.Contains("layover_holder\nImageView image=bills/10euro/front.png\nButton \"\"\nImageButton bill_flip", Screen());
+            Assert.Contains("layover_holder\nImageView image=bills/10euro/front.png\nButton \"\" bg=key\nImageButton bill_flip", Screen());
             // Thumbnails ignore taps while a note is laid out.
             Press("new_bills", 80, 50);
             Assert.Equal("Nieuw - 10 euro", Text("bill_title"));
-            Device.Wait(600);
+            Device.Wait(900);
             Press("new_bills", 80, 50);
             Assert.Equal("Nieuw - 5 euro", Text("bill_title"));
-            Device.Wait(600);
+            Device.Wait(900);
 
             // A second tap on flip while the first is being laid out is ignored.
             Device.Tap("bill_flip");
             Device.Tap("bill_flip");
-            Assert.Contains("layover_holder\nImageView image=bills/5euro/back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png\nButton \"\"\nImageButton bill_flip", Screen());
-            Device.Wait(600);
+            Assert.Contains("layover_holder\nImageView image=bills/5euro/back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png\nButton \"\" bg=key\nImageButton bill_flip", Screen());
+            Device.Wait(900);
             Device.Tap("bill_flip");
-            Assert.Contains("layover_holder\nImageView image=bills/5euro/front.png\nImageView image=bills/5euro/watermark.png transparent\nButton \"\"\nImageButton bill_flip", Screen());
+            Assert.Contains("layover_holder\nImageView image=bills/5euro/front.png\nImageView image=bills/5euro/watermark.png transparent\nButton \"\" bg=key\nImageButton bill_flip", Screen());
         }
 
         [Fact]
@@ -144,7 +144,7 @@ namespace KidsGeldWijs.Tests
             Assert.Equal(1f, Holder(2).Alpha);
 
             Device.Tap("bill_flip");
-            Device.Wait(600);
+            Device.Wait(900);
             Press("layover_holder", 560, 200);
             Device.Wait(1100);
             Assert.Equal("Hologram", Text("popup_title"));
@@ -156,9 +156,9 @@ namespace KidsGeldWijs.Tests
             // Flipped twice, the back is laid out anew: the tilt steps its two frames as before,
             // and the front's marker spot does nothing there.
             Device.Tap("bill_flip");
-            Device.Wait(600);
+            Device.Wait(900);
             Device.Tap("bill_flip");
-            Device.Wait(600);
+            Device.Wait(900);
             Press("layover_holder", 160, 200);
             Assert.Equal("Hologram", Text("popup_title"));
             Press("layover_holder", 560, 200);
