@@ -486,14 +486,14 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 
 		private void clearSubFragments()
 		{
-			if(imagePhotoFragment != null) FragmentManager.BeginTransaction().Remove(imagePhotoFragment).Commit();
-			if(imageDefaultFragment != null) FragmentManager.BeginTransaction().Remove(imageDefaultFragment).Commit();
-			if(imageGalleryFragment != null) FragmentManager.BeginTransaction().Remove(imageGalleryFragment).Commit();
-			if(imageCropFragment != null) FragmentManager.BeginTransaction().Remove(imageCropFragment).Commit();
+			// An open picker was added with its own back-stack entry, so it is popped, not removed.
+			if(imagePhotoFragment != null && imagePhotoFragment.IsAdded) FragmentManager.PopBackStack();
+			if(imageDefaultFragment != null && imageDefaultFragment.IsAdded) FragmentManager.PopBackStack();
+			if(imageGalleryFragment != null && imageGalleryFragment.IsAdded) FragmentManager.PopBackStack();
+			if(imageCropFragment != null && imageCropFragment.IsAdded) FragmentManager.PopBackStack();
 
-			// The removals are only committed, not executed. Running them on the next loop pass
-			// lets them finish before the GC.Collect call, and the references are nulled right
-			// away.
+			// The pop is only queued, not executed. Running it on the next loop pass lets it
+			// finish before the GC.Collect call, and the references are nulled right away.
 			view.Post(()=>{
 				FragmentManager.ExecutePendingTransactions();
 				System.GC.Collect();
@@ -520,9 +520,9 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 				}
 			}
 
-			// The analytics event above depends on which picker sub-fragment is still set. It must
-			// run before this call, because clearSubFragments nulls all four references.
-			clearSubFragments();
+			// The analytics event above depends on which picker sub-fragment is still set. The
+			// returning picker pops its own back-stack entry, so the references are only nulled.
+			imagePhotoFragment = null; imageDefaultFragment = null; imageGalleryFragment = null; imageCropFragment = null;
 			
 			// If cropping is needed, useful to see the image insde a frame
 			if(needsCropping) 

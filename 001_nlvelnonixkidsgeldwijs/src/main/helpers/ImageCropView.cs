@@ -242,7 +242,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 				{
 					int maxMove = getMaxMovement(new Point(rightBottom.X, leftTop.Y));
 
-					updatePoints(new Point(leftTop.X, (leftTop.Y + maxMove)), new Point(rightBottom.X + maxMove, rightBottom.Y));
+					updatePoints(new Point(leftTop.X, (leftTop.Y - maxMove)), new Point(rightBottom.X + maxMove, rightBottom.Y));
 				}
 
 			}
@@ -482,7 +482,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 					horizontalMax = 0;
 				}
 			}
-			else if (currentAction == action.BottomLeft || currentAction == action.BottomRight)
+			else if (currentAction == action.TopRight || currentAction == action.BottomRight)
 			{
 				if (point.X < maxImageX)
 				{
