@@ -359,7 +359,11 @@ namespace Android.Graphics
             float sigma = radius > 0 ? 0.57735f * radius + 0.5f : 0;
             SKBlurStyle s = style == Blur.Inner ? SKBlurStyle.Inner : style == Blur.Outer ? SKBlurStyle.Outer : style == Blur.Solid ? SKBlurStyle.Solid : SKBlurStyle.Normal;
             Value = SKMaskFilter.CreateBlur(s, sigma);
+            // Skia does not apply mask filters to images; a normal blur of a bitmap is drawn as an image filter.
+            ImageBlur = style == Blur.Normal && sigma > 0 ? SKImageFilter.CreateBlur(sigma, sigma) : null;
         }
+
+        internal SKImageFilter ImageBlur { get; }
 
         public enum Blur
         {
@@ -458,6 +462,8 @@ namespace Android.Graphics
         {
             Value.Style = style.Value;
         }
+
+        internal MaskFilter MaskFilterValue => _maskFilter;
 
         public MaskFilter SetMaskFilter(MaskFilter maskfilter)
         {
@@ -767,8 +773,15 @@ namespace Android.Graphics
         public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)
         {
             using (var image = SKImage.FromBitmap(bitmap.Value))
+            using (SKPaint p = paint?.Value.Clone())
             {
-                Value.DrawImage(image, left, top, paint?.Sampling ?? SKSamplingOptions.Default, paint?.Value);
+                if (paint?.MaskFilterValue is BlurMaskFilter blur && blur.ImageBlur != null)
+                {
+                    p.MaskFilter = null;
+                    p.ImageFilter = blur.ImageBlur;
+                    p.ColorFilter = bitmap.GetConfig() == Bitmap.Config.Alpha8 ? SKColorFilter.CreateBlendMode(p.Color, SKBlendMode.SrcIn) : null;
+                }
+                Value.DrawImage(image, left, top, paint?.Sampling ?? SKSamplingOptions.Default, p);
             }
         }
 

@@ -465,6 +465,7 @@ namespace Android.Views
 
         public void Invalidate()
         {
+            Window?.Invalidate();
         }
 
         /// <summary>The size a wrap_content view needs for its content, padding excluded.</summary>
@@ -503,6 +504,10 @@ namespace Android.Views
             if (changed)
             {
                 OnSizeChanged(Width, Height, oldWidth, oldHeight);
+                if (Window != null)
+                {
+                    Window.Dirty = true;
+                }
             }
             OnLayoutChildren();
         }

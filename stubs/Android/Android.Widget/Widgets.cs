@@ -344,10 +344,19 @@ namespace Android.Widget
 
         public Drawable Drawable => _drawable;
 
+        /// <summary>As on Android, only a new image size needs a layout pass; otherwise the view is redrawn.</summary>
         public void SetImageDrawable(Drawable drawable)
         {
+            bool resized = _drawable?.IntrinsicWidth != drawable?.IntrinsicWidth || _drawable?.IntrinsicHeight != drawable?.IntrinsicHeight;
             _drawable = drawable;
-            RequestLayout();
+            if (resized)
+            {
+                RequestLayout();
+            }
+            else
+            {
+                Invalidate();
+            }
         }
 
         public virtual void SetImageResource(int resId)

@@ -37,6 +37,7 @@ namespace StandIn
         private readonly List<string> _log = new List<string>();
         private Looper _looper;
         private bool _layoutScheduled;
+        private bool _drawScheduled;
         private long _lastLayout = -1;
         private View _gestureTarget;
         private View _gestureView;
@@ -255,6 +256,24 @@ namespace StandIn
             _looper.Post(Traverse, delay);
         }
 
+        /// <summary>An invalidated view is drawn in the next frame, without a layout pass.</summary>
+        internal void ScheduleDraw()
+        {
+            if (_drawScheduled || _looper == null)
+            {
+                return;
+            }
+            _drawScheduled = true;
+            _looper.Post(() =>
+            {
+                _drawScheduled = false;
+                foreach (Window window in _windows.ToList())
+                {
+                    window.Draw();
+                }
+            }, 16);
+        }
+
         private void Traverse()
         {
             _layoutScheduled = false;
@@ -262,6 +281,7 @@ namespace StandIn
             foreach (Window window in _windows.ToList())
             {
                 window.Layout(ScreenWidth, ScreenHeight);
+                window.Draw();
             }
             foreach (Window window in _windows.ToList())
             {

@@ -67,5 +67,33 @@ namespace StandIn
             }
             Root.LayoutView(0, 0);
         }
+
+        private Android.Graphics.Bitmap _surface;
+
+        /// <summary>A view was invalidated or resized since the last frame.</summary>
+        internal bool Dirty;
+
+        internal void Invalidate()
+        {
+            Dirty = true;
+            Device.Current?.ScheduleDraw();
+        }
+
+        /// <summary>A frame: the laid-out views are drawn onto the window's surface, as a screen shows them.</summary>
+        internal void Draw()
+        {
+            if (!Dirty || Root.Width <= 0 || Root.Height <= 0)
+            {
+                return;
+            }
+            Dirty = false;
+            if (_surface == null || _surface.Width != Root.Width || _surface.Height != Root.Height)
+            {
+                _surface = Android.Graphics.Bitmap.CreateBitmap(Root.Width, Root.Height, Android.Graphics.Bitmap.Config.Argb8888);
+            }
+            var canvas = new Android.Graphics.Canvas(_surface);
+            canvas.Value.Clear();
+            Root.Draw(canvas);
+        }
     }
 }
