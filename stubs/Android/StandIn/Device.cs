@@ -281,7 +281,6 @@ namespace StandIn
             foreach (Window window in _windows.ToList())
             {
                 window.Layout(ScreenWidth, ScreenHeight);
-                window.Draw();
             }
             foreach (Window window in _windows.ToList())
             {
@@ -289,6 +288,10 @@ namespace StandIn
                 {
                     view.ObserverIfAny?.DispatchGlobalLayout();
                 }
+            }
+            foreach (Window window in _windows.ToList())
+            {
+                window.Draw();
             }
         }
 

@@ -69,6 +69,7 @@ namespace StandIn
         }
 
         private Android.Graphics.Bitmap _surface;
+        private Android.Graphics.Canvas _canvas;
 
         /// <summary>A view was invalidated or resized since the last frame.</summary>
         internal bool Dirty;
@@ -90,10 +91,10 @@ namespace StandIn
             if (_surface == null || _surface.Width != Root.Width || _surface.Height != Root.Height)
             {
                 _surface = Android.Graphics.Bitmap.CreateBitmap(Root.Width, Root.Height, Android.Graphics.Bitmap.Config.Argb8888);
+                _canvas = new Android.Graphics.Canvas(_surface);
             }
-            var canvas = new Android.Graphics.Canvas(_surface);
-            canvas.Value.Clear();
-            Root.Draw(canvas);
+            _canvas.Value.Clear();
+            Root.Draw(_canvas);
         }
     }
 }
