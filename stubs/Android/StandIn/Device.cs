@@ -38,6 +38,7 @@ namespace StandIn
         private Looper _looper;
         private bool _layoutScheduled;
         private bool _inTraversal;
+        private bool _drawScheduled;
         private View _gestureTarget;
         private View _gestureView;
 
@@ -265,6 +266,24 @@ namespace StandIn
             }
         }
 
+        /// <summary>An invalidated view is drawn in the next frame, without a layout pass.</summary>
+        internal void ScheduleDraw()
+        {
+            if (_drawScheduled || _looper == null)
+            {
+                return;
+            }
+            _drawScheduled = true;
+            _looper.Post(() =>
+            {
+                _drawScheduled = false;
+                foreach (Window window in _windows.ToList())
+                {
+                    window.Draw();
+                }
+            }, 16);
+        }
+
         private void Traverse()
         {
             _layoutScheduled = false;
@@ -281,6 +300,10 @@ namespace StandIn
                 }
             }
             _inTraversal = false;
+            foreach (Window window in _windows.ToList())
+            {
+                window.Draw();
+            }
         }
 
         private static IEnumerable<View> Walk(View root, bool visibleOnly)
