@@ -202,10 +202,5 @@ namespace Android.App
             loader.Listener = callback.OnLoadFinished;
             return loader;
         }
-
-        public void DestroyLoader(int id)
-        {
-            _loaders.Remove(id);
-        }
     }
 }

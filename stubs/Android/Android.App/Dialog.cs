@@ -20,8 +20,6 @@ namespace Android.App
         }
 
         public Context Context { get; }
-        public bool IsShowing => _window != null;
-
         internal StandIn.Window ShownIn => _window;
 
         public event EventHandler DismissEvent;

@@ -30,10 +30,7 @@ namespace Android.App
         internal int ContainerId;
         internal bool InLayout;
         public bool IsAdded => Activity != null && FragmentManager != null && FragmentManager.Added.Contains(this);
-        public bool IsResumed => State == FragmentManager.Resumed;
         public bool IsHidden { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
-        public bool RetainInstance { get; set; }
         public LoaderManager LoaderManager => _loaderManager ??= new LoaderManager();
 
         public string GetString(int resId) => Resources.GetString(resId);
@@ -160,11 +157,6 @@ namespace Android.App
         public T FindFragmentById<T>(int id) where T : Fragment
         {
             return (T)FindFragmentById(id);
-        }
-
-        public Fragment FindFragmentByTag(string tag)
-        {
-            return Added.LastOrDefault(f => f.Tag == tag);
         }
 
         public void PopBackStack()

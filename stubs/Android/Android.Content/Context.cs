@@ -16,14 +16,12 @@ namespace Android.Content
         public const string WindowService = "window";
         public const string SensorService = "sensor";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string AudioService = "audio";
 
         public virtual Resources Resources => Resources.App;
         public AssetManager Assets => Resources.Assets;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual string PackageName => PackageManager.Instance.Manifest.Package;
-        public virtual Context ApplicationContext => this;
 
         public string GetString(int resId)
         {

@@ -93,7 +93,6 @@ namespace Android.Graphics.Drawables
             Name = string.Join("+", layers.Where(l => l != null).Select(l => l.Name));
         }
 
-        public int NumberOfLayers => _layers.Length;
         public Drawable GetDrawable(int index) => _layers[index];
         public override int IntrinsicWidth => _layers.Where(l => l != null).Select(l => l.IntrinsicWidth).DefaultIfEmpty(-1).Max();
         public override int IntrinsicHeight => _layers.Where(l => l != null).Select(l => l.IntrinsicHeight).DefaultIfEmpty(-1).Max();

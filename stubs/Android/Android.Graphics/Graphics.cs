@@ -33,7 +33,6 @@ namespace Android.Graphics
         public int ToArgb() => unchecked((int)_argb);
 
         public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
 
         /// <summary>"#rgb", "#rrggbb" or "#aarrggbb".</summary>
         public static Color ParseColor(string colorString)
@@ -72,7 +71,6 @@ namespace Android.Graphics
         public static Color Green => new Color(0, 255, 0);
         public static Color Blue => new Color(0, 0, 255);
         public static Color Yellow => new Color(255, 255, 0);
-        public static Color Gray => new Color(136, 136, 136);
         public static Color Azure => new Color(240, 255, 255);
         public static Color Beige => new Color(245, 245, 220);
     }
@@ -118,8 +116,6 @@ namespace Android.Graphics
 
         public string Name { get; }
         public TypefaceStyle Style { get; }
-        public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-        public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
 
         public static readonly Typeface Default = new Typeface("default", TypefaceStyle.Normal);
 
@@ -162,8 +158,6 @@ namespace Android.Graphics
 
         public int Width() => Right - Left;
         public int Height() => Bottom - Top;
-        public int CenterX() => (Left + Right) / 2;
-        public int CenterY() => (Top + Bottom) / 2;
         public bool Contains(int x, int y) => x >= Left && x < Right && y >= Top && y < Bottom;
 
         internal SKRectI ToSk() => new SKRectI(Left, Top, Right, Bottom);
@@ -243,11 +237,7 @@ namespace Android.Graphics
     public class Matrix : Java.Lang.Object
     {
         public const int MscaleX = 0;
-        public const int MskewX = 1;
-        public const int MtransX = 2;
-        public const int MskewY = 3;
         public const int MscaleY = 4;
-        public const int MtransY = 5;
 
         internal SKMatrix Value = SKMatrix.Identity;
 
@@ -266,7 +256,6 @@ namespace Android.Graphics
         public void Set(Matrix src) => Value = src?.Value ?? SKMatrix.Identity;
 
         public void SetScale(float sx, float sy) => Value = SKMatrix.CreateScale(sx, sy);
-        public void SetTranslate(float dx, float dy) => Value = SKMatrix.CreateTranslation(dx, dy);
         public void SetRotate(float degrees) => Value = SKMatrix.CreateRotationDegrees(degrees);
         public void SetRotate(float degrees, float px, float py) => Value = SKMatrix.CreateRotationDegrees(degrees, px, py);
 
@@ -288,38 +277,10 @@ namespace Android.Graphics
         public bool PostScale(float sx, float sy, float px, float py) => Post(SKMatrix.CreateScale(sx, sy, px, py));
         public bool PostTranslate(float dx, float dy) => Post(SKMatrix.CreateTranslation(dx, dy));
         public bool PostConcat(Matrix other) => Post(other.Value);
-        public bool PreRotate(float degrees) => Pre(SKMatrix.CreateRotationDegrees(degrees));
-        public bool PreScale(float sx, float sy) => Pre(SKMatrix.CreateScale(sx, sy));
-        public bool PreTranslate(float dx, float dy) => Pre(SKMatrix.CreateTranslation(dx, dy));
 
         public void GetValues(float[] values)
         {
             Value.GetValues(values);
-        }
-
-        public void SetValues(float[] values)
-        {
-            Value = new SKMatrix(values);
-        }
-
-        public bool Invert(Matrix inverse)
-        {
-            if (Value.TryInvert(out SKMatrix inv))
-            {
-                inverse.Value = inv;
-                return true;
-            }
-            return false;
-        }
-
-        public void MapPoints(float[] pts)
-        {
-            for (int i = 0; i + 1 < pts.Length; i += 2)
-            {
-                SKPoint p = Value.MapPoint(pts[i], pts[i + 1]);
-                pts[i] = p.X;
-                pts[i + 1] = p.Y;
-            }
         }
 
         public bool MapRect(RectF rect)
@@ -407,7 +368,6 @@ namespace Android.Graphics
             public static readonly Mode DstIn = new Mode(SKBlendMode.DstIn);
             public static readonly Mode SrcOut = new Mode(SKBlendMode.SrcOut);
             public static readonly Mode DstOut = new Mode(SKBlendMode.DstOut);
-            public static readonly Mode SrcAtop = new Mode(SKBlendMode.SrcATop);
             public static readonly Mode Multiply = new Mode(SKBlendMode.Multiply);
         }
     }
@@ -610,7 +570,6 @@ namespace Android.Graphics
             }
 
             public static readonly Config Alpha8 = new Config();
-            public static readonly Config Rgb565 = new Config();
             public static readonly Config Argb4444 = new Config();
             public static readonly Config Argb8888 = new Config();
         }
@@ -639,8 +598,6 @@ namespace Android.Graphics
             public int InSampleSize;
             public bool InPurgeable;
             public bool InInputShareable;
-            public bool InScaled = true;
-            public Bitmap.Config InPreferredConfig;
             public int OutWidth;
             public int OutHeight;
         }

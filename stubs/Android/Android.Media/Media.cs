@@ -98,10 +98,6 @@ namespace Android.Media
     public class ExifInterface : Java.Lang.Object
     {
         public const string TagOrientation = "Orientation";
-        public const int OrientationNormal = 1;
-        public const int OrientationRotate180 = 3;
-        public const int OrientationRotate90 = 6;
-        public const int OrientationRotate270 = 8;
 
         private readonly Dictionary<string, int> _tags = new Dictionary<string, int>();
 

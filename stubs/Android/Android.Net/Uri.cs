@@ -12,8 +12,6 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
 
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
-
         public static Uri WithAppendedPath(Uri baseUri, string pathSegment) => new Uri(baseUri._value.TrimEnd('/') + "/" + pathSegment);
 
         public string Scheme => _value.Contains("://") ? _value.Substring(0, _value.IndexOf("://")) : null;

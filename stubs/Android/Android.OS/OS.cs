@@ -65,19 +65,6 @@ namespace Android.OS
             }
         }
 
-        internal void Remove(Action action)
-        {
-            lock (_lock)
-            {
-                foreach (var key in new List<(long, long)>(_queue.Keys))
-                {
-                    if (_queue[key] == action)
-                    {
-                        _queue.Remove(key);
-                    }
-                }
-            }
-        }
 
         /// <summary>Runs the queue on the calling thread until Quit.</summary>
         public void Loop(Action<System.Exception> onError)
@@ -197,21 +184,11 @@ namespace Android.OS
             _looper.Post(runnable.Run, delayMillis);
             return true;
         }
-
-        public void RemoveCallbacks(Action action)
-        {
-            _looper.Remove(action);
-        }
     }
 
     /// <summary>Saved state. The device never recreates an activity, so it stays empty.</summary>
     public class Bundle : Java.Lang.Object
     {
-        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-
-        public void PutInt(string key, int value) => _values[key] = value;
-
-        public int GetInt(string key) => _values.TryGetValue(key, out object v) ? (int)v : 0;
     }
 
     public static class Build
@@ -219,7 +196,6 @@ namespace Android.OS
         public static class VERSION
         {
             public const string Release = "4.4";
-            public const int SdkInt = 19;
         }
     }
 }

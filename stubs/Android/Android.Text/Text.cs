@@ -44,9 +44,7 @@ namespace Android.Text
             }
 
             public static readonly TruncateAt Start = new TruncateAt();
-            public static readonly TruncateAt Middle = new TruncateAt();
             public static readonly TruncateAt End = new TruncateAt();
-            public static readonly TruncateAt Marquee = new TruncateAt();
         }
     }
 }

@@ -8,8 +8,6 @@ namespace Android.Util
     {
         public float Density = 1.0f;
         public float ScaledDensity = 1.0f;
-        public int WidthPixels = 1280;
-        public int HeightPixels = 800;
     }
 
     public enum ComplexUnitType

@@ -32,10 +32,8 @@ namespace Android.Views.Animations
         public long Duration { get; set; }
         public long StartOffset { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; }
         public bool FillEnabled { get; set; }
         public int RepeatCount { get; set; }
-        public bool HasStarted => _started;
         public bool HasEnded { get; private set; }
 
         public event EventHandler<AnimationStartEventArgs> AnimationStart;

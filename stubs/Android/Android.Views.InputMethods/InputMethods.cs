@@ -51,11 +51,6 @@ namespace Android.Views.InputMethods
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
         {
         }
-
-        public bool ShowSoftInput(View view, ShowFlags flags)
-        {
-            return false;
-        }
     }
 }
 

@@ -26,8 +26,6 @@ namespace Android.Views
 
         public Context Context { get; }
 
-        public static LayoutInflater From(Context context) => new LayoutInflater(context);
-
         public View Inflate(int resource, ViewGroup root)
         {
             return Inflate(resource, root, root != null);

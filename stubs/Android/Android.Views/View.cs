@@ -453,12 +453,6 @@ namespace Android.Views
             }
         }
 
-        public void ClearAnimation()
-        {
-            Animation?.Cancel();
-            Animation = null;
-        }
-
         public ViewPropertyAnimator Animate()
         {
             return _animator ??= new ViewPropertyAnimator(this);

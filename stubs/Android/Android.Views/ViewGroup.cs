@@ -36,8 +36,6 @@ namespace Android.Views
             return index >= 0 && index < _children.Count ? _children[index] : null;
         }
 
-        public int IndexOfChild(View child) => _children.IndexOf(child);
-
         public void AddView(View child) => AddView(child, -1, child.LayoutParameters ?? GenerateDefaultLayoutParams());
         public void AddView(View child, int index) => AddView(child, index, child.LayoutParameters ?? GenerateDefaultLayoutParams());
         public void AddView(View child, LayoutParams lp) => AddView(child, -1, lp);
@@ -107,15 +105,6 @@ namespace Android.Views
             while (_children.Count > 0)
             {
                 RemoveViewAt(_children.Count - 1);
-            }
-        }
-
-        public void BringChildToFront(View child)
-        {
-            if (_children.Remove(child))
-            {
-                _children.Add(child);
-                RequestLayout();
             }
         }
 
@@ -204,7 +193,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)

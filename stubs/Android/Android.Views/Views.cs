@@ -12,8 +12,6 @@ namespace Android.Views
     {
         public event EventHandler GlobalLayout;
 
-        public bool IsAlive => true;
-
         internal void DispatchGlobalLayout()
         {
             GlobalLayout?.Invoke(this, EventArgs.Empty);
@@ -59,18 +57,6 @@ namespace Android.Views
         public ViewPropertyAnimator SetDuration(long duration)
         {
             _duration = duration;
-            return this;
-        }
-
-        public ViewPropertyAnimator SetStartDelay(long delay)
-        {
-            _startDelay = delay;
-            return this;
-        }
-
-        public ViewPropertyAnimator WithEndAction(Action action)
-        {
-            _endAction = action;
             return this;
         }
 
@@ -123,11 +109,9 @@ namespace Android.Views
         }
 
         public MotionEventActions Action { get; }
-        public MotionEventActions ActionMasked => Action;
         public float RawX { get; }
         public float RawY { get; }
         public long EventTime { get; }
-        public int PointerCount => 1;
         public int HistorySize => 0;
 
         public float GetX() => _x;

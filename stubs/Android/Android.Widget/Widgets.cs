@@ -380,8 +380,6 @@ namespace Android.Widget
             RequestLayout();
         }
 
-        public ScaleType GetScaleType() => _scaleType;
-
         public void SetAdjustViewBounds(bool adjustViewBounds)
         {
         }
@@ -768,16 +766,6 @@ namespace Android.Widget
             public void AddRule(LayoutRules verb, int anchor)
             {
                 _rules[verb] = anchor;
-            }
-
-            public int[] GetRules()
-            {
-                var rules = new int[16];
-                foreach (var rule in _rules)
-                {
-                    rules[(int)rule.Key] = rule.Value;
-                }
-                return rules;
             }
         }
     }

@@ -19,13 +19,6 @@ namespace Android.Content.PM
         {
             return new PackageInfo { PackageName = Manifest.Package, VersionName = Manifest.VersionName, VersionCode = Manifest.VersionCode };
         }
-
-        public bool HasSystemFeature(string name)
-        {
-            return name == FeatureCamera;
-        }
-
-        public const string FeatureCamera = "android.hardware.camera";
     }
 
     internal sealed class Manifest

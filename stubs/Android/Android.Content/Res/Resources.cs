@@ -119,16 +119,6 @@ namespace Android.Content.Res
             return ParseDimension(ValueOf(id, "dimen").Value);
         }
 
-        public int GetDimensionPixelSize(int id)
-        {
-            return (int)Math.Round(GetDimension(id));
-        }
-
-        public int GetInteger(int id)
-        {
-            return int.Parse(ValueOf(id, "integer").Value.Trim(), CultureInfo.InvariantCulture);
-        }
-
         /// <summary>A colour resource gives a drawable of that colour, as on Android.</summary>
         public Drawable GetDrawable(int id)
         {
