@@ -229,6 +229,44 @@ namespace KidsGeldWijs.Tests
         }
 
         [Fact]
+        public void SwitchingPickersOnTheGoalAndChoreFormsLeavesNoStaleStepAndSavingClosesThem()
+        {
+            StartLoggedIn(Seed("Tim", "1234"));
+            Device.Tap("imageButton_CloseButton_Fragment_SafeFor");
+            WaitFor(() => Shows("fos_etxt_title"));
+            Device.Type("fos_etxt_title", "Bal");
+            Device.Type("fos_etxt_payment_1", "3");
+            SwitchAndPick("fos_button_take_photo", "fos_button_take_from_avatar");
+            Device.Tap("fos_bnt_save");
+            WaitFor(() => !Shows("fos_etxt_title"));
+
+            WaitFor(() => Run(() => Device.Find("button_chores").Enabled));
+            Device.Tap("button_chores");
+            WaitFor(() => Shows("newKarweiButton"));
+            Device.Tap("newKarweiButton");
+            WaitFor(() => Shows("choreDesc"));
+            SwitchAndPick("photoButton", "browseImageButton");
+            Device.Type("choreDesc", "Afwassen");
+            Device.Type("choreForWho", "Mama");
+            Device.Type("choreDuckats", "3");
+            Device.Tap("choreButton");
+            WaitFor(() => Shows("saveAutographImageButton"));
+            Device.Tap("saveAutographImageButton");
+            WaitFor(() => !Shows("choreDesc"));
+        }
+
+        /// <summary>Opens the camera, then the avatars instead, and picks one.</summary>
+        private void SwitchAndPick(string camera, string avatars)
+        {
+            Device.Tap(camera);
+            WaitFor(() => Shows("surfaceView"));
+            Device.Tap(avatars);
+            WaitFor(() => Shows("gridviewImages"));
+            Device.Item("gridviewImages", 1);
+            WaitFor(() => !Shows("gridviewImages"));
+        }
+
+        [Fact]
         public void CornersDraggedPastTheImageSnapToItsEdgeAndKeepTheBoxSquare()
         {
             OpenForm();

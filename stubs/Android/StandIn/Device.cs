@@ -341,7 +341,8 @@ namespace StandIn
                 for (int i = 0; i < _windows.Count; i++)
                 {
                     Window w = _windows[i];
-                    sb.Append("window ").Append(i).Append(": ").Append(w.Kind).Append(' ').Append(w.Owner.GetType().Name).Append('\n');
+                    sb.Append("window ").Append(i).Append(": ").Append(w.Kind).Append(' ').Append(w.Owner.GetType().Name)
+                        .Append(" at ").Append(w.X).Append(',').Append(w.Y).Append(' ').Append(w.Root.Width).Append('x').Append(w.Root.Height).Append('\n');
                     Describe(sb, w.Root, 1);
                 }
                 return sb.ToString();
@@ -428,14 +429,16 @@ namespace StandIn
             return found[n];
         }
 
+        /// <summary>Down, then a frame (its layout pass), then up, as a screen delivers a tap.</summary>
         public void Tap(string id, int n = 0)
         {
+            View view = null;
             Run(() =>
             {
-                View view = Find(id, n);
+                view = Find(id, n);
                 DeliverTouch(view, MotionEventActions.Down, view.Width / 2f, view.Height / 2f);
-                DeliverTouch(view, MotionEventActions.Up, view.Width / 2f, view.Height / 2f);
             });
+            Run(() => DeliverTouch(view, MotionEventActions.Up, view.Width / 2f, view.Height / 2f));
         }
 
         /// <summary>A touch at view coordinates of the view with this id; down starts a gesture.</summary>

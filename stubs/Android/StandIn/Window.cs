@@ -55,16 +55,11 @@ namespace StandIn
             Root.LayoutParametersSilently = lp;
             Root.MeasureView(w, h);
             Root.LayoutParametersSilently = saved;
-            if ((Params.Gravity & GravityFlags.Center) == GravityFlags.Center)
-            {
-                X = (screenWidth - Root.MeasuredWidth) / 2;
-                Y = (screenHeight - Root.MeasuredHeight) / 2;
-            }
-            else
-            {
-                X = Params.X;
-                Y = Params.Y;
-            }
+            // As on Android, an axis whose gravity pulls to neither side (Center) is centred, and
+            // the window is then moved to lie within the screen.
+            int g = (int)Params.Gravity;
+            X = Math.Max(0, Math.Min((g & 0x06) == 0 ? (screenWidth - Root.MeasuredWidth) / 2 : Params.X, screenWidth - Root.MeasuredWidth));
+            Y = Math.Max(0, Math.Min((g & 0x60) == 0 ? (screenHeight - Root.MeasuredHeight) / 2 : Params.Y, screenHeight - Root.MeasuredHeight));
             Root.LayoutView(0, 0);
         }
 

@@ -241,25 +241,25 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
         /// </summary>
         private void clearSubFragments()
         {
-            // Each removal is its own transaction. A field is null when that picker was never
-            // opened or has already been removed.
-            if (imagePhotoFragment != null)
+            // An open picker was added with its own back-stack entry, so it is popped, not removed.
+            // A field is null when that picker was never opened or has already returned.
+            if (imagePhotoFragment != null && imagePhotoFragment.IsAdded)
             {
-                FragmentManager.BeginTransaction().Remove(imagePhotoFragment).Commit();
+                FragmentManager.PopBackStack();
             }
-            if (imageDefaultFragment != null)
+            if (imageDefaultFragment != null && imageDefaultFragment.IsAdded)
             {
-                FragmentManager.BeginTransaction().Remove(imageDefaultFragment).Commit();
+                FragmentManager.PopBackStack();
             }
-            if (imageGalleryFragment != null)
+            if (imageGalleryFragment != null && imageGalleryFragment.IsAdded)
             {
-                FragmentManager.BeginTransaction().Remove(imageGalleryFragment).Commit();
+                FragmentManager.PopBackStack();
             }
-            if (imageCropFragment != null)
+            if (imageCropFragment != null && imageCropFragment.IsAdded)
             {
-                FragmentManager.BeginTransaction().Remove(imageCropFragment).Commit();
+                FragmentManager.PopBackStack();
             }
-            // The pending removals are executed on a later pass of the UI loop, followed by a
+            // The pending pops are executed on a later pass of the UI loop, followed by a
             // forced collection.
             view.Post(() =>
                 {
@@ -284,7 +284,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
         public void OnImageReturned(string picturePath, bool needsCropping)
         {
             // The event depends on which picker field is still set, so this must run before
-            // clearSubFragments nulls them. A return from the crop step sends no event.
+            // they are nulled. A return from the crop step sends no event.
             if (((LoginActivity)Activity).GA != null)
             {
                 if (imagePhotoFragment != null)
@@ -301,10 +301,14 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
                 }
             }
 
-            clearSubFragments();
+            // The returning picker pops its own back-stack entry, so the references are only nulled.
+            imagePhotoFragment = null;
+            imageDefaultFragment = null;
+            imageGalleryFragment = null;
+            imageCropFragment = null;
 
-            // This post is queued after the one in clearSubFragments, so the pending removals run
-            // before the crop fragment is added.
+            // The crop fragment is added in a posted callback, after the returning picker's pop
+            // is queued, so the pop runs first.
             if (needsCropping)
             {
                 view.Post(() =>

@@ -262,9 +262,8 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 			// 12 + 50/100 = 12.5. A value of 5 in the second field gives 0.05, not 0.5.
 			payment = autoPayment + (decimalPayment / 100);
 
-			// The amount only fails when both fields are empty, so filling in either one is
-			// enough. A value of zero still passes this check.
-			if (string.IsNullOrWhiteSpace(amount_1.Text.ToString()) && string.IsNullOrWhiteSpace(amount_2.Text.ToString())) {
+			// Empty fields count as 0, and an amount of 0 or less fails.
+			if (payment <= 0) {
 				amount_1.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.overlay_shape_square_rounded_attention));
 				amount_2.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.overlay_shape_square_rounded_attention));
 
@@ -337,34 +336,34 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 
 		private void clearSubFragments()
 		{
-			if (imagePhotoFragment != null) {
-				FragmentManager.BeginTransaction().Remove(imagePhotoFragment).Commit();
+			// An open picker was added with its own back-stack entry, so it is popped, not removed.
+			if (imagePhotoFragment != null && imagePhotoFragment.IsAdded) {
+				FragmentManager.PopBackStack();
 			}
 
-			if (imageDefaultFragment != null) {
-				FragmentManager.BeginTransaction().Remove(imageDefaultFragment).Commit();
+			if (imageDefaultFragment != null && imageDefaultFragment.IsAdded) {
+				FragmentManager.PopBackStack();
 			}
 
-			if (imageGalleryFragment != null) {
-				FragmentManager.BeginTransaction().Remove(imageGalleryFragment).Commit();
+			if (imageGalleryFragment != null && imageGalleryFragment.IsAdded) {
+				FragmentManager.PopBackStack();
 			}
 
-			if (imageCropFragment != null) {
-				FragmentManager.BeginTransaction().Remove(imageCropFragment).Commit();
+			if (imageCropFragment != null && imageCropFragment.IsAdded) {
+				FragmentManager.PopBackStack();
 			}
 
 			// Commit pending fragment transactions
 			if (view != null) {
-				// The Remove commits above are asynchronous. They are flushed on the next UI pass,
-				// not inside the current transaction or callback.
+				// The pops above are asynchronous. They are flushed on the next UI pass, not
+				// inside the current transaction or callback.
 				view.Post (delegate() {
 					FragmentManager.ExecutePendingTransactions();
 					GC.Collect();
 				});
 			}
 
-			// The fields are cleared after the removals, so OnImageReturned can no longer tell
-			// which picker was active. It reads them for tracking before calling this method.
+			// The fields are cleared after the pops.
 			imagePhotoFragment = null;
 			imageDefaultFragment = null;
 			imageGalleryFragment = null;
@@ -401,10 +400,14 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 				}
 			}
 
-			clearSubFragments();
+			// The returning picker pops its own back-stack entry, so the references are only nulled.
+			imagePhotoFragment = null;
+			imageDefaultFragment = null;
+			imageGalleryFragment = null;
+			imageCropFragment = null;
 
-			// Cropping starts in a posted callback, so the crop fragment is added after the picker
-			// removals queued by clearSubFragments have run.
+			// Cropping starts in a posted callback, so the crop fragment is added after the
+			// returning picker's pop.
 			if (needsCropping) {
 				view.Post(delegate() {
 					// Start cropping

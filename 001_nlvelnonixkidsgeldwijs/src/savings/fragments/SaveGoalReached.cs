@@ -113,10 +113,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 
             EditButton.Click += (sender, e) =>
             {
-                // The reached flag is cleared before editing so the goal is not treated as reached
-                // while being changed.
-                spaardoel.spaardoelBereikt = false;
-                Jeugdsparen_Common.BusinessLogic.Instance.UpdateSpaardoel(spaardoel);
+                // The goal stays reached until the form is saved, which resets it.
                 callback.EditSpaardoel(spaardoel);
             };
 
