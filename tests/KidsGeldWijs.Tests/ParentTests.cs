@@ -92,6 +92,43 @@ namespace KidsGeldWijs.Tests
         }
 
         [Fact]
+        public void GoalAndChoreRowsTellHowLongAgoTheyChangedNewestFirst()
+        {
+            Profiel tim = Seed("Tim", "1234");
+            Profiel mama = Seed("Mama", "9999", ouder: true);
+            Goal(tim, "Pop", 15);
+            Spaardoel pop = Logic.GetSpaardoelenVoorProfiel(tim.Id).Single();
+            pop.bereiktOp = DateTime.Now.AddDays(-2);
+            Logic.UpdateSpaardoel(pop);
+            Karwei k = Logic.CreateNewKarwei();
+            k.profielId = tim.Id;
+            k.naam = "Tim";
+            k.wat = "Afwassen";
+            k.metWie = "Mama";
+            k._voorHoeveel = "2,00";
+            Logic.UpdateKarwei(k);
+            // Tim saves a goal from its form and is paid for his chore.
+            StartLoggedIn(tim);
+            Device.Tap("imageButton_CloseButton_Fragment_SafeFor");
+            Device.Type("fos_etxt_title", "Fiets");
+            Device.Type("fos_etxt_payment_1", "12");
+            Device.Tap("fos_bnt_save");
+            WaitFor(() => Run(() => Device.Find("button_chores").Enabled));
+            Device.Tap("button_chores");
+            Device.Item("taakLijstView", 1);
+            Device.Tap("KarweiBereikt");
+            Device.Tap("disallow");
+            Device.Quit();
+
+            StartLoggedIn(mama);
+            Assert.Equal("Spaart voor Fiets", Text("tv_task_name"));
+            Assert.EndsWith("sec. geleden", Text("tv_amount"));
+            Assert.Equal("2 dagen geleden", Run(() => ((TextView)Device.Find("tv_amount", 1)).Text));
+            Device.Tap("ChildListsChoresButton");
+            Assert.EndsWith("sec. geleden", Text("tv_amount"));
+        }
+
+        [Fact]
         public void DepositAndWithdrawalChangeThePiggyBankAndMessageTheChild()
         {
             Profiel tim = Seed("Tim", "1234");

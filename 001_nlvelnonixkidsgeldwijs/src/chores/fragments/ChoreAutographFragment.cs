@@ -166,6 +166,7 @@ namespace nl.velnonix.kidsgeldwijs.chores.fragments
             chore.eigenHandtekening = filePathSignatureOne;
             chore.metWieHandtekening = filePathSignatureTwo;
             chore.ondertekend = true;
+            chore.bereiktOp = System.DateTime.Now;
             chore.profielId = Global.GetUserId(Activity);
 
             BusinessLogic.Instance.UpdateKarwei(chore);

@@ -190,6 +190,7 @@ namespace nl.velnonix.kidsgeldwijs.chores.fragments
 			declineMoneyAdd.Click += (a, b) => {
 
 				karwei.karweiBereikt = true;
+				karwei.bereiktOp = DateTime.Now;
 				// Adding the reward to a double can leave small binary rounding errors that build
 				// up; display rounds to two decimals.
 				profile.spaarpotTotaleWaarde += Convert.ToDouble(karwei._voorHoeveel);

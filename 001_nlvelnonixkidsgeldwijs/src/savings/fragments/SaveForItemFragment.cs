@@ -110,6 +110,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 
 				_spaardoel.ingelegd = _spaardoel.waarde;
 				_spaardoel.spaardoelBereikt = true;
+				_spaardoel.bereiktOp = DateTime.Now;
 				BusinessLogic.Instance.UpdateSpaardoel(_spaardoel);
 
 				//Notify the parent

@@ -311,6 +311,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 				// an existing goal.
 				spaardoel.ingelegd = 0;
 				spaardoel.spaardoelBereikt = false;
+				spaardoel.bereiktOp = DateTime.Now;
 
 				BusinessLogic.Instance.UpdateSpaardoel(spaardoel);
 
