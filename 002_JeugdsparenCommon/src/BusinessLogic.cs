@@ -714,7 +714,7 @@ namespace Jeugdsparen_Common
 					bool done = false;
 
 					// Catches up on every missed week in one call. Each pass moves laatsteDatum on
-					// by seven days, so the loop ends once the next date passes today. For
+					// to the next pay weekday, so the loop ends once the next date passes today. For
 					// example, with the last payment three weeks ago on the pay weekday, three
 					// deposits and three messages are made.
 					while (!done) {
@@ -799,7 +799,7 @@ namespace Jeugdsparen_Common
 		/// <summary>
 		/// Returns the next weekly pay date that is due, or default(DateTime) when nothing is due
 		/// yet. default(DateTime) also marks lastDate as "never paid", so the first date is worked
-		/// out from startDate and later ones are always lastDate plus exactly seven days.
+		/// out from startDate and later ones are the first dayOfWeek after lastDate, 1 to 7 days on.
 		/// </summary>
 		private DateTime nextScheduledDate(DateTime lastDate, DateTime currentDate, DateTime startDate, DayOfWeek dayOfWeek)
 		{
@@ -821,7 +821,7 @@ namespace Jeugdsparen_Common
 					nextDate = startDate.AddDays (daysLeft).Date;
 				}
 			} else {
-				nextDate = lastDate.AddDays (7);
+				nextDate = lastDate.AddDays (((int)dayOfWeek - (int)lastDate.DayOfWeek + 6) % 7 + 1);
 			}
 
             // A date is due when it is on or before currentDate. The very first date is also

@@ -64,6 +64,20 @@ namespace KidsGeldWijs.Tests
         }
 
         [Fact]
+        public void AChangedWeekdayIsPaidFromTheNextPaymentOn()
+        {
+            Profiel kind = NewProfiel(false);
+            ZakgeldPeriodiek z = NewSchedule(kind, 2, DateTime.Today.AddDays(-20));
+            // Last paid 14 days ago, then moved to yesterday's weekday: paid 8 and 1 days ago.
+            z.laatsteDatum = DateTime.Today.AddDays(-14);
+            z.weekdag = (int)DateTime.Today.AddDays(-1).DayOfWeek;
+            Logic.UpdateZakgeldPeriodiek(z);
+
+            Assert.True(Logic.UpdateZakgeldVoorProfiel(kind.Id, "Zakgeld"));
+            Assert.Equal(new[] { 1, 8 }, Logic.GetTransactiesVoorProfiel(kind.Id).Select(t => (DateTime.Today - t.bereiktOp.Date).Days));
+        }
+
+        [Fact]
         public void PocketMoneyForEveryoneSkipsParentsAndChildrenWithoutSchedule()
         {
             Profiel ouder = NewProfiel(true, 5);
