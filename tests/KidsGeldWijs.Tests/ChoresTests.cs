@@ -176,6 +176,13 @@ namespace KidsGeldWijs.Tests
             Device.Tap("KarweiBereikt");
             WaitFor(() => Shows("disallow"));
             Assert.Equal("€ 2,50 gaat in je spaarpot.", Text("addedPocketMoneyText"));
+            // Its cross and Back return to the chore.
+            Device.Tap("deleteChore");
+            WaitFor(() => Shows("wantedChore"));
+            Device.Tap("KarweiBereikt");
+            Device.Back();
+            WaitFor(() => Shows("wantedChore"));
+            Device.Tap("KarweiBereikt");
             Device.Tap("disallow");
             WaitFor(() => !Shows("wantedChore"));
 

@@ -148,6 +148,7 @@ namespace KidsGeldWijs.Tests
             Assert.False(Shows("button_logout"));
             Assert.Contains("btnTurnKeypad image=switch_off", Screen());
             Assert.Equal(1, Count("sound: doorclose"));
+            WaitFor(() => !Shows("childList"));
             // The login screen is usable as before.
             EnterCode("2222");
             WaitFor(() => Shows("button_logout"));

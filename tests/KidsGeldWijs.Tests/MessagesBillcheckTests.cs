@@ -168,6 +168,11 @@ namespace KidsGeldWijs.Tests
             Assert.Equal(0.2f, Holder(1).Alpha, 3);
             Device.Sensor(0, 0, 9.8f);
             Assert.Contains("back.png\nImageView image=bills/5euro/hologram_1.png transparent\nImageView image=bills/5euro/hologram_2.png\n", Screen());
+
+            // Once the feature is left, the screen's close button closes the check.
+            Device.Tap("popup_close");
+            Device.Tap("close");
+            WaitFor(() => !Shows("bill_flip"));
         }
 
         [Fact]

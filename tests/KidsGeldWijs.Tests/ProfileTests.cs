@@ -100,6 +100,7 @@ namespace KidsGeldWijs.Tests
             Assert.Equal("1234", Text("vaultcode_one") + Text("vaultcode_two") + Text("vaultcode_three") + Text("vaultcode_four"));
             Assert.False(Shows("vault_parent_check"));
             Assert.True(Shows("deleteprofile"));
+            Assert.Contains("vault_enabled_hints bg=vault_button_check_off\nTextView \"Geen tips meer\"", Screen());
 
             Device.Type("vaultinput_name", "Timmy");
             Device.Type("vaultcode_one", "9");
@@ -155,6 +156,7 @@ namespace KidsGeldWijs.Tests
             Assert.False(Shows("save"));
             Assert.Equal("Eva", Text("textview_profile_name"));
             Assert.DoesNotContain("\"Tim\"", Screen());
+            WaitFor(() => !Shows("tekst_gesloten_envelop"));
         }
 
         [Fact]

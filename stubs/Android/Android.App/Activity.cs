@@ -137,8 +137,10 @@ namespace Android.App
 
         internal void PerformCreate()
         {
-            OnCreate(null);
+            // As Android's base OnCreate does, the fragments are created first, so a fragment
+            // declared in the layout stays created.
             FragmentManager.DispatchState(FragmentManager.Created);
+            OnCreate(null);
             FragmentManager.DispatchState(FragmentManager.ActivityCreated);
         }
 

@@ -451,6 +451,8 @@ namespace Android.App
                         f.OnDestroy();
                         f.OnDetach();
                         f.Activity = null;
+                        // As on Android, a fragment no longer kept by the manager forgets its place.
+                        f.Id = f.ContainerId = 0;
                         f.State = Initializing;
                         break;
                 }
@@ -519,6 +521,10 @@ namespace Android.App
             if (fragment == null)
             {
                 throw new Java.Lang.NullPointerException("Attempt to " + cmd + " a null fragment");
+            }
+            if (containerId != 0 && fragment.Id != 0 && fragment.Id != containerId)
+            {
+                throw new Java.Lang.IllegalStateException("Can't change container ID of fragment " + fragment.GetType().Name + ": was " + fragment.Id + " now " + containerId);
             }
             _ops.Add(new Op { Cmd = cmd, Fragment = fragment, ContainerId = containerId, Tag = tag });
             return this;

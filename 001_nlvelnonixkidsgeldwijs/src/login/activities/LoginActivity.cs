@@ -257,6 +257,8 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 					if(this.savings != null || this.parentOverview != null){
 						LoginMonitor.Instance.IsLoggedIn = false;
 						this.AnimateSafe();
+						// As on logout, the logged-in screens go once the safe has closed.
+						this._footerFragment.View.PostDelayed(this._footerFragment.RemoveCurrentFragment, 2500);
 					}else{
 						base.OnBackPressed ();
 					}

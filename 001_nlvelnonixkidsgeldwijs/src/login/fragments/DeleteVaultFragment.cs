@@ -6,6 +6,7 @@ using Android.Widget;
 using Jeugdsparen_Common;
 using nl.velnonix.kidsgeldwijs.login.activities;
 using nl.velnonix.kidsgeldwijs.login.helpers;
+using nl.velnonix.kidsgeldwijs.main.fragments;
 using nl.velnonix.kidsgeldwijs.main.helpers;
 
 namespace nl.velnonix.kidsgeldwijs.login.fragments
@@ -50,8 +51,11 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
             LoginActivity activity = (LoginActivity)Activity;
             LoginMonitor.Instance.IsLoggedIn = false;
             activity.UpdateProfileList();
-            // Closing the safe also pops every overlay above it.
+            // Closing the safe also pops every overlay above it; as on logout, the logged-in
+            // screens go once it has closed.
             activity.AnimateSafe();
+            FooterFragment footer = FragmentManager.FindFragmentById<FooterFragment>(Resource.Id.layout_toggle_safe_bottom);
+            footer.View.PostDelayed(footer.RemoveCurrentFragment, 2500);
         }
     }
 }

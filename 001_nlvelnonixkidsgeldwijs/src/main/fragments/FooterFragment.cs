@@ -240,6 +240,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 					FragmentManager.BeginTransaction().Remove(tutorial).Commit();
 					LoginMonitor.Instance.IsLoggedIn = false;
 					((LoginActivity)Activity).MakeProfileFromAboutOverlay(false, true);
+					// As on logout, the demo screen goes once the safe has closed.
+					button_start.PostDelayed(((LoginActivity)Activity).RemoveLoggedInFragments, 2500);
 				};
 			}
 
@@ -291,7 +293,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			return view;
 		}
 
-		private void RemoveCurrentFragment()
+		public void RemoveCurrentFragment()
 		{
 			if(button_chores.Selected)
 			{

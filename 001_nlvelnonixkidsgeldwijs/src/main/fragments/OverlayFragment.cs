@@ -20,6 +20,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 		private Fragment fragment;
         private int width; // 0 keeps the layout's own size
 		private int height;
+		private int frameId;
 		public bool IsTutorial;
 
         public OverlayFragment(Fragment fragment)
@@ -69,7 +70,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 
             // Register an on click listener for the background: on click --> removing this fragment out of the screen.
             RelativeLayout background = view.FindViewById <RelativeLayout> (Resource.Id.rlOverlayBackground);
-			background.Click += (sender, e) =>
+			EventHandler close = (sender, e) =>
 			{
 				if (IsTutorial)
 				{
@@ -89,17 +90,29 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 				int fragmentId = this.FragmentManager.GetBackStackEntryAt(fragmentCount - 1).Id;
 				this.FragmentManager.PopBackStack(fragmentId, PopBackStackFlags.Inclusive);
 			};
+			background.Click += close;
+			// The screen's close button at the top right closes the overlay in the same way.
+			view.FindViewById(Resource.Id.close).Click += close;
 
 			// Intercept click events, don't allow the children to receive clicks.
 			view.Touch += ConsumeTouch;
 
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
             // The content fragment is placed during view creation, so recreating the view replaces
-            // it again. The frame gets an id of its own, so an overlay opened from within another
+            // it again. The frame keeps an id of its own, so an overlay opened from within another
             // overlay fills its own frame and leaves the other's content in place.
             View frame = view.FindViewById(Resource.Id.flOverlayFragment);
-            frame.Id = View.GenerateViewId();
-            transaction.Replace(frame.Id, fragment);
+            if (frameId == 0)
+            {
+                frameId = View.GenerateViewId();
+            }
+            frame.Id = frameId;
+            // A view built again (the overlay popped back) takes its content back from the old one.
+            if (fragment.IsAdded)
+            {
+                transaction.Remove(fragment);
+            }
+            transaction.Replace(frameId, fragment);
             transaction.Commit();
 
             return view;
