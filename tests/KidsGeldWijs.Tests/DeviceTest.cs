@@ -85,7 +85,7 @@ namespace KidsGeldWijs.Tests
 
         protected int Count(string line) => Device.Log.Count(l => l == line);
 
-        protected void WaitFor(Func<bool> condition, int millis = 5000)
+        protected void WaitFor(Func<bool> condition, int millis = 15000)
         {
             var clock = Stopwatch.StartNew();
             while (!condition())

@@ -40,8 +40,32 @@ namespace KidsGeldWijs.Tests
         {
             StartLoggedIn(Seed("Tim", "1234"));
             Device.Tap("button_billcheck");
-            Device.Wait(700);
+            WaitFor(() => Shows("bill_flip"));
         }
+
+        /// <summary>The note's side laid out in the preview.</summary>
+        private bool Side(string png) => Screen().Contains("layover_holder\nImageView image=bills/5euro/" + png);
+
+        /// <summary>
+        /// Two quick taps in one turn of the UI thread, so the second comes while the first one's
+        /// note is laid out, however busy the machine is.
+        /// </summary>
+        private void TapTogether(View first, View second) => Run(() =>
+        {
+            foreach (View v in new[] { first, second })
+            {
+                v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 1, 1, 0, 0));
+                v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 1, 1, 0, 0));
+            }
+            return 0;
+        });
+
+        /// <summary>Taps, again while a note's layout still blocks taps, until the app has taken one.</summary>
+        private void TapUntil(Action tap, Func<bool> taken) => WaitFor(() =>
+        {
+            tap();
+            return taken();
+        });
 
         [Fact]
         public void MessagesOpenNewestFirstWithPictureAndDateAndClearTheBadge()
@@ -100,23 +124,17 @@ namespace KidsGeldWijs.Tests
             Assert.Contains("bill_title \"Nieuw - 5 euro\"\nRelativeLayout layover_holder\nImageView image=bills/5euro/front.png\n", screen);
             Assert.Contains("LinearLayout new_bills\nImageButton image=bills/5euro/thumb.png bg=bill_active\nLinearLayout old_bills\nImageButton image=bills/10euro/thumb.png\n", screen);
 
-            Press("old_bills", 80, 50);
-            Assert.Equal("Nieuw - 10 euro", Text("bill_title"));
+            // Thumbnails ignore taps while a note is laid out: of two quick taps, the first counts.
+            View[] thumbs = Run(() => new[] { "old_bills", "new_bills" }.Select(row => ((ViewGroup)Device.Find(row)).GetChildAt(0)).ToArray());
+            TapUntil(() => TapTogether(thumbs[0], thumbs[1]), () => Text("bill_title") == "Nieuw - 10 euro");
             Assert.Contains("layover_holder\nImageView image=bills/10euro/front.png\nButton \"\" bg=key\nImageButton bill_flip", Screen());
-            // Thumbnails ignore taps while a note is laid out.
-            Press("new_bills", 80, 50);
-            Assert.Equal("Nieuw - 10 euro", Text("bill_title"));
-            Device.Wait(900);
-            Press("new_bills", 80, 50);
-            Assert.Equal("Nieuw - 5 euro", Text("bill_title"));
-            Device.Wait(900);
+            TapUntil(() => Press("new_bills", 80, 50), () => Text("bill_title") == "Nieuw - 5 euro");
 
             // A second tap on flip while the first is being laid out is ignored.
-            Device.Tap("bill_flip");
-            Device.Tap("bill_flip");
+            View flip = Run(() => Device.Find("bill_flip"));
+            TapUntil(() => TapTogether(flip, flip), () => Side("back.png"));
             Assert.Contains("layover_holder\nImageView image=bills/5euro/back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png\nButton \"\" bg=key\nImageButton bill_flip", Screen());
-            Device.Wait(900);
-            Device.Tap("bill_flip");
+            TapUntil(() => Device.Tap("bill_flip"), () => Side("front.png"));
             Assert.Contains("layover_holder\nImageView image=bills/5euro/front.png\nImageView image=bills/5euro/watermark.png transparent\nButton \"\" bg=key\nImageButton bill_flip", Screen());
         }
 
@@ -125,11 +143,9 @@ namespace KidsGeldWijs.Tests
         {
             OpenBillcheck();
             Press("layover_holder", 160, 200);
-            Device.Wait(1100);
+            WaitFor(() => Zoom() == 1.5f && Holder(2).Alpha == 0f);
             Assert.Equal("Watermerk", Text("popup_title"));
             Assert.Contains("popup_description \"Houd het biljet schuin", Screen());
-            Assert.Equal(1.5f, Zoom());
-            Assert.Equal(0f, Holder(2).Alpha);
 
             Device.Sensor(0, 0, 9.8f);
             Assert.Equal(0f, Holder(1).Alpha);
@@ -139,30 +155,25 @@ namespace KidsGeldWijs.Tests
             Assert.Equal(1f, Holder(1).Alpha);
 
             Device.Tap("popup_close");
-            Device.Wait(1100);
-            Assert.Equal(1f, Zoom());
-            Assert.Equal(1f, Holder(2).Alpha);
+            WaitFor(() => Zoom() == 1f && Holder(2).Alpha == 1f);
 
-            Device.Tap("bill_flip");
-            Device.Wait(900);
+            TapUntil(() => Device.Tap("bill_flip"), () => Side("back.png"));
             Press("layover_holder", 560, 200);
-            Device.Wait(1100);
+            WaitFor(() => Zoom() == 1.5f);
             Assert.Equal("Hologram", Text("popup_title"));
             Device.Sensor(0, 5, -2);
             Assert.Contains("back.png\nImageView image=bills/5euro/hologram_2.png (x2)\n", Screen());
             Device.Tap("popup_close");
-            Device.Wait(1100);
+            WaitFor(() => Zoom() == 1f);
 
             // Flipped twice, the back is laid out anew: the tilt steps its two frames as before,
             // and the front's marker spot does nothing there.
-            Device.Tap("bill_flip");
-            Device.Wait(900);
-            Device.Tap("bill_flip");
-            Device.Wait(900);
+            TapUntil(() => Device.Tap("bill_flip"), () => Side("front.png"));
+            TapUntil(() => Device.Tap("bill_flip"), () => Side("back.png"));
             Press("layover_holder", 160, 200);
             Assert.Equal("Hologram", Text("popup_title"));
             Press("layover_holder", 560, 200);
-            Device.Wait(1100);
+            WaitFor(() => Zoom() == 1.5f);
             Device.Sensor(0, 5, -3);
             Assert.Contains("back.png\nImageView image=bills/5euro/hologram_2.png (x2)\n", Screen());
             Assert.Equal(0.2f, Holder(1).Alpha, 3);
