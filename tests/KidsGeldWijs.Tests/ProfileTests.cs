@@ -35,6 +35,8 @@ namespace KidsGeldWijs.Tests
             Assert.Equal(new System.DateTime(2012, 1, 1), tim.geboorteDatum);
             Spaardoel goal = Logic.GetSpaardoelenVoorProfiel(tim.Id).Single();
             Assert.Equal(("Schoenen", 5.95, 1), (goal.naam, goal.waarde, goal.positie));
+            // Dated when it is made, as the parent's list shows it.
+            Assert.InRange(goal.bereiktOp, System.DateTime.Now.AddMinutes(-5), System.DateTime.Now);
             Assert.NotEqual(tim.foto, goal.foto);
             Assert.True(PictureFiles(tim.foto) && PictureFiles(goal.foto));
             Assert.Equal("Welkom Tim! Dit is je eigen kluis.", Logic.GetBerichten(10, tim.Id).Single().bericht);

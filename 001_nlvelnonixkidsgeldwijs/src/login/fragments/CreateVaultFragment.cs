@@ -857,6 +857,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 					saveGoal.naam = Resources.GetString(Resource.String.createvault_placeholder_name);
 					saveGoal.waarde = 5.95;
 					saveGoal.profielId = profile.Id;
+					saveGoal.bereiktOp = System.DateTime.Now;
 					BitmapFactory.Options options = new BitmapFactory.Options();
 						options.InPurgeable  = true; // Tells system to inpurge if needed
 						options.InInputShareable = true;
