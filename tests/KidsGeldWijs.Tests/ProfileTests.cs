@@ -123,7 +123,7 @@ namespace KidsGeldWijs.Tests
         [Fact]
         public void DeletingAfterConfirmationRemovesTheSafeAndClosesIt()
         {
-            Profiel eva = Seed("Eva", "4321");
+            Profiel eva = Seed("Eva", "4321", ouder: true);
             Profiel tim = Seed("Tim", "1234");
             tim.foto = Path.Combine(Home, "tim");
             Logic.UpdateProfiel(tim);

@@ -376,12 +376,12 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 		{
 			
 			FrameLayout parent = FindViewById<FrameLayout> (Android.Resource.Id.Content);
-			// Posted so the removal runs after the current UI work. Which fragment is removed
-			// depends on Global.IsParent, not on which field is set. Both fields are cleared
-			// afterwards.
+			// Posted so the removal runs after the current UI work. The fragment that is set is
+			// removed: after a deletion the active profile may be of the other kind. Both fields
+			// are cleared afterwards.
 			parent.Post (delegate
 			{
-				if (Global.IsParent(this) && this.parentOverview != null)
+				if (this.parentOverview != null)
 				{
 					try{
 						this.parentOverview.RemoveListeners();
@@ -390,7 +390,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 					}catch{
 						
 					}
-				}else if (!Global.IsParent(this) && this.savings != null){
+				}else if (this.savings != null){
 					try{
 						FragmentManager.BeginTransaction().Remove(this.savings).Commit();
 						FragmentManager.ExecutePendingTransactions();
