@@ -130,7 +130,7 @@ namespace Jeugdsparen_Common
 				foreach (Transactie transactie in ListTransacties) {
 					DeleteTransactie(transactie);
 				}
-				List<Bericht> berichten = GetBerichten(0, p.Id);
+				List<Bericht> berichten = db.QueryBerichten(0, p.Id);
 				foreach (Bericht bericht in berichten) {
 					DeleteBericht(bericht, false);
 				}
@@ -392,7 +392,7 @@ namespace Jeugdsparen_Common
             {
                 int result = db.DeleteBericht(p);
 				if (result > 0) {
-                    if (triggerEvent)
+                    if (triggerEvent && BerichtChangedEvent != null)
                     {
                         BerichtChangedEvent(typeof(Bericht), DatabaseAction.Delete);
                     }

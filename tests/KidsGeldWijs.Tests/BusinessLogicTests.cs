@@ -117,6 +117,10 @@ namespace KidsGeldWijs.Tests
 
             Assert.Equal(0, Logic.GetBerichtenAantalOngelezen(kind.Id));
             Assert.Empty(Logic.GetBerichten(0, kind.Id));
+
+            // Deleting with the event and no listener.
+            Logic.DeleteBericht(Logic.GetBerichtenGelezen(1, kind.Id)[0], true);
+            Assert.Equal(4, Logic.GetBerichtenGelezen(0, kind.Id).Count);
         }
 
         [Fact]
@@ -136,6 +140,13 @@ namespace KidsGeldWijs.Tests
                 t.profielId = p.Id;
                 Logic.UpdateTransactie(t);
                 NewSchedule(p, 1);
+                foreach (bool gelezen in new[] { false, true })
+                {
+                    Bericht b = Logic.CreateBericht();
+                    b.profielId = p.Id;
+                    b.gelezen = gelezen;
+                    Logic.UpdateBericht(b, false);
+                }
             }
 
             Logic.DeleteProfiel(kind);
@@ -145,6 +156,8 @@ namespace KidsGeldWijs.Tests
             Assert.Empty(Logic.GetKarweien(kind.Id));
             Assert.Empty(Logic.GetTransactiesVoorProfiel(kind.Id));
             Assert.Null(Logic.GetZakgeldPeriodiek(kind.Id));
+            Assert.Empty(Logic.GetBerichtenGelezen(0, kind.Id));
+            Assert.Single(Logic.GetBerichtenGelezen(0, ander.Id));
             Assert.Single(Logic.GetSpaardoelenVoorProfiel(ander.Id));
             Assert.NotNull(Logic.GetZakgeldPeriodiek(ander.Id));
         }
