@@ -133,7 +133,7 @@ namespace KidsGeldWijs.Tests
             // A second tap on flip while the first is being laid out is ignored.
             View flip = Run(() => Device.Find("bill_flip"));
             TapUntil(() => TapTogether(flip, flip), () => Side("back.png"));
-            Assert.Contains("layover_holder\nImageView image=bills/5euro/back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png\nButton \"\" bg=key\nImageButton bill_flip", Screen());
+            Assert.Contains("layover_holder\nImageView image=bills/5euro/back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png transparent\nButton \"\" bg=key\nImageButton bill_flip", Screen());
             TapUntil(() => Device.Tap("bill_flip"), () => Side("front.png"));
             Assert.Contains("layover_holder\nImageView image=bills/5euro/front.png\nImageView image=bills/5euro/watermark.png transparent\nButton \"\" bg=key\nImageButton bill_flip", Screen());
         }
@@ -161,6 +161,10 @@ namespace KidsGeldWijs.Tests
             Press("layover_holder", 560, 200);
             WaitFor(() => Zoom() == 1.5f);
             Assert.Equal("Hologram", Text("popup_title"));
+            // Near the end of the first frame's range the next one has faded in, so the step to it
+            // at the boundary does not jump.
+            Device.Sensor(0, 5, -0.8f);
+            Assert.Equal(0.98f, Holder(2).Alpha, 3);
             Device.Sensor(0, 5, -2);
             Assert.Contains("back.png\nImageView image=bills/5euro/hologram_2.png (x2)\n", Screen());
             Device.Tap("popup_close");
@@ -176,9 +180,9 @@ namespace KidsGeldWijs.Tests
             WaitFor(() => Zoom() == 1.5f);
             Device.Sensor(0, 5, -3);
             Assert.Contains("back.png\nImageView image=bills/5euro/hologram_2.png (x2)\n", Screen());
-            Assert.Equal(0.2f, Holder(1).Alpha, 3);
+            Assert.Equal(0.8f, Holder(1).Alpha, 3);
             Device.Sensor(0, 0, 9.8f);
-            Assert.Contains("back.png\nImageView image=bills/5euro/hologram_1.png transparent\nImageView image=bills/5euro/hologram_2.png\n", Screen());
+            Assert.Contains("back.png\nImageView image=bills/5euro/hologram_1.png\nImageView image=bills/5euro/hologram_2.png transparent\n", Screen());
 
             // Once the feature is left, the screen's close button closes the check.
             Device.Tap("popup_close");

@@ -63,6 +63,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
         {
             flipImages.Clear();
             lastIndex = 0;
+            lastAlpha = 0;
             foreach (string flipImageUrl in flipImagesUrls)
             {
                 try
@@ -119,6 +120,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
                 Bitmap bm = flipImages[1];
 
                 hologramOver.SetImageBitmap(bm);
+                // Transparent, as update leaves it for the alpha of 0 that lastAlpha starts at.
+                hologramOver.Alpha = 0;
 
                 view.AddView(hologramOver);
             }
@@ -167,11 +170,11 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
             if (hologram != null)
             {
                 // The two alphas always add up to 1, which produces the cross-fade.
-                hologram.Alpha = rest / 100;
+                hologram.Alpha = (100 - rest) / 100;
             }
             if (hologramOver != null)
             {
-                hologramOver.Alpha = (100 - rest) / 100;
+                hologramOver.Alpha = rest / 100;
             }
         }
     }
