@@ -235,6 +235,9 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 					foreach (Effect e in this.effects) {
 						if ((onFront && e.onFront()) || (!onFront && !e.onFront())) {
 							e.renderMarker (view, a, this.bill_width, this.bill_height);
+							// A note rendered again without clear (its thumb tapped again) is still
+							// subscribed, so the old subscription goes first.
+							e.SelectEffect -= EffectSelected;
 							e.SelectEffect += EffectSelected;
 						}
 					}
@@ -261,15 +264,14 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			float offset = 0.0f;
 			// Worked example: holder 800 px wide, marker at x = 60 %. child_positionX = 200. 800 /
 			// 100 * 60 = 480, and 480 - 200 = 280. 280 * 1.5 * -1 = -420. Adding leftspacing gives
-			// the X offset. Width / 100 is integer division, so widths are rounded down to whole
-			// hundreds first.
+			// the X offset.
 			int child_positionX = viewHolder.Width / 4;
 			float scale = 1.5f;
 
 
 			// Markers at or left of 40 % get no horizontal shift beyond leftspacing.
 			if (this.preview_center > 40) {
-				offset = ((viewHolder.Width / 100 * this.preview_center) - child_positionX)*scale*-1;
+				offset = ((viewHolder.Width / 100f * this.preview_center) - child_positionX)*scale*-1;
 			}
 			offset += leftspacing;
 			this.viewHolder.Animate().X(offset).Y(topspacing).ScaleX (scale).ScaleY (scale).SetDuration(1000).Start();

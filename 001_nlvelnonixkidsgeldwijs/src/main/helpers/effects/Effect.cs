@@ -93,12 +93,12 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
 
 		public void hideMarker() {
 			this.effectButton.Animate().Alpha(0.0f).SetDuration(1000).Start();
-			this.effectButton.Clickable = false;
+			this.effectButton.Enabled = false;
 		}
 
 		public void showMarker() {
 			this.effectButton.Animate().Alpha(1.0f).SetDuration(1000).Start();
-			this.effectButton.Clickable = true;
+			this.effectButton.Enabled = true;
 			this.effectButton.Pressed = false;
 		}
 		public virtual void update(float x, float y, float z) {
