@@ -68,27 +68,27 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			imagePath = "bills/" + this.id +"/";
 			try {
 				image = this.imagePath + image;
-				Stream imageStream = a.Assets.Open (image);
+				using Stream imageStream = a.Assets.Open (image);
 				this.image = BitmapFactory.DecodeStream (imageStream);
 			} catch {
 			}
 			try {
-				Stream carrousselStream = a.Assets.Open (this.imagePath + carroussel);
+				using Stream carrousselStream = a.Assets.Open (this.imagePath + carroussel);
 				this.carrousselImage = BitmapFactory.DecodeStream (carrousselStream);
 			} catch {
 			}
 			try {
-				Stream smallImageStream = a.Assets.Open (this.imagePath + smallImage);
+				using Stream smallImageStream = a.Assets.Open (this.imagePath + smallImage);
 				this.smallImage = BitmapFactory.DecodeStream (smallImageStream);
 			} catch {
 			}
 			try {
-				Stream imageBackStream = a.Assets.Open (this.imagePath+ imageBack);
+				using Stream imageBackStream = a.Assets.Open (this.imagePath+ imageBack);
 				this.imageBack = BitmapFactory.DecodeStream (imageBackStream);
 			} catch{
 			}
 			try {
-				Stream smallImageBackStream = a.Assets.Open (this.imagePath + smallImageBack);
+				using Stream smallImageBackStream = a.Assets.Open (this.imagePath + smallImageBack);
 				this.smallImageBack = BitmapFactory.DecodeStream (smallImageBackStream);
 			} catch {
 			}

@@ -30,7 +30,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
 		public override void render(RelativeLayout view, Activity a, float w, float h) {
 			
 			try {
-				Stream imageStream = a.Assets.Open (this.image_src);
+				using Stream imageStream = a.Assets.Open (this.image_src);
 				image = BitmapFactory.DecodeStream (imageStream);
 			}catch{
 			}

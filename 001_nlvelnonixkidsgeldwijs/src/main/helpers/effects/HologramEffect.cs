@@ -68,7 +68,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers.effects
             {
                 try
                 {
-                    Stream flipImageStream = a.Assets.Open(flipImageUrl);
+                    using Stream flipImageStream = a.Assets.Open(flipImageUrl);
 
                     Bitmap flipImage = BitmapFactory.DecodeStream(flipImageStream);
 
