@@ -25,6 +25,8 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		public MoneyButton(Context context) : base(context)
 		{
 			Console.WriteLine ("first");
+			_context = context;
+			test ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -35,23 +37,21 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 			// string.
 			TypedArray a = context.ObtainStyledAttributes (attrs, Resource.Styleable.MoneyButton);
 			string getAttribute = a.GetString (0);
-			// A missing attribute yields null, which is not equal to string.Empty, so
-			// Convert.ToInt32(null) gives 0 and not 1.
-			if (getAttribute != string.Empty) {
+			// A missing attribute yields null, which also gives the default type 1.
+			if (!string.IsNullOrEmpty (getAttribute)) {
 				buttonType = Convert.ToInt32((a.GetString(0)));
 			} else {
 				buttonType = 1;
 			}
 			a.Recycle ();
 
-			// The badge layout is built only through this constructor, so inflating from XML must
-			// use it; the others leave amount, badge and tv null.
 			test ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
 			_context = context;
+			test ();
 		}
 
 		/// <summary>
@@ -89,13 +89,13 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		}
 
 		public void SetBadge(int amount) {
-			// This throws if test() never ran, because tv is then null.
+			// tv is made by test(), which each constructor runs.
 			tv.Text = amount.ToString();
 		}
 
 		protected override void OnFinishInflate () {
-			// count is taken before views are removed, and removing shifts later children down, so
-			// the loop skips the child after each ImageButton and can run past the end.
+			// Removing shifts later children down, so the index and count step back with each
+			// removed ImageButton.
 			int count = this.ChildCount;
 			for (int i = 0; i < count; i++) 
 			{
@@ -103,6 +103,8 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 				if (v is ImageButton) {
 					Console.WriteLine ("gevonden");
 					this.RemoveView (v);
+					i--;
+					count--;
 					if (buttonType == 2) {
 						// Type 2 buttons get a left and bottom inset so the badge does not cover
 						// the image.

@@ -29,7 +29,12 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 
         public MoneyImageButton GetClone ()
         {
-            return (MoneyImageButton)this.Clone ();
+            // A view cannot be cloned, so a new button takes the value, count and image.
+            MoneyImageButton clone = new MoneyImageButton( Context );
+            clone.value = value;
+            clone.amount = amount;
+            clone.SetImageResource( ResourceId );
+            return clone;
         }
 
         public override void SetImageResource( int resId ) 
