@@ -115,8 +115,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 				}		
 			};
 
-			// Runs on every layout pass, and each pass adds another centring translation to the
-			// shared matrix.
+			// Runs on every layout pass; SetWheelImage rebuilds the matrix each time, so the wheel
+			// stays centred with its current rotation.
 			this.layout.ViewTreeObserver.GlobalLayout += (object sender, EventArgs args) => 
 			{
 				SetWheelImage();
@@ -187,7 +187,9 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			float translateX = (this.dialerWidth / 2) - (this.imageScaled.Width / 2);
 			float translateY = (this.dialerHeight / 2) - (this.imageScaled.Height / 2);
 
+			this.matrix.Reset();
 			this.matrix.PostTranslate(translateX, translateY); 
+			this.matrix.PostRotate(this.AngleTotal, this.dialerWidth / 2, this.dialerHeight / 2);
 			this.layout.SetImageBitmap(this.imageScaled);
 			this.layout.ImageMatrix = this.matrix;
 		}
