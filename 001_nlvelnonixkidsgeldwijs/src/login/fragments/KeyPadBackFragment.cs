@@ -40,12 +40,18 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 		}
 		
 		/// <summary>
-		/// The handler must be given here; the parameterless constructor leaves it null and a key
-		/// press then throws.
+		/// The handler is given here; after the parameterless constructor it is taken from the
+		/// activity in OnAttach.
 		/// </summary>
 		public KeyPadBackFragment (IOnKeypadButtonClickedHandler buttonHandler)
 		{
 			_buttonHandler = buttonHandler;
+		}
+		
+		public override void OnAttach (Android.App.Activity activity)
+		{
+			base.OnAttach (activity);
+			_buttonHandler = _buttonHandler ?? activity as IOnKeypadButtonClickedHandler;
 		}
 		
 		

@@ -38,9 +38,19 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 
 		private IOnKeypadButtonClickedHandler _buttonHandler;
 
+		public KeypadFrontFragment()
+		{
+		}
+
 		public KeypadFrontFragment(IOnKeypadButtonClickedHandler buttonHandler)
 		{
 			_buttonHandler = buttonHandler;
+		}
+
+		public override void OnAttach(Android.App.Activity activity)
+		{
+			base.OnAttach(activity);
+			_buttonHandler = _buttonHandler ?? activity as IOnKeypadButtonClickedHandler;
 		}
 
 		public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup grp, Bundle bundle){
