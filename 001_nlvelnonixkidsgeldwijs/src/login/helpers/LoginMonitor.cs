@@ -37,7 +37,7 @@ namespace nl.velnonix.kidsgeldwijs.login.helpers
                 // the current value again notifies nobody.
                 if (_loggedIn != value && LoginStatusChangedHandler != null)
                 {
-                    LoginStatusChangedHandler(_loggedIn);
+                    LoginStatusChangedHandler(value);
                 }
 
                 _loggedIn = value;
