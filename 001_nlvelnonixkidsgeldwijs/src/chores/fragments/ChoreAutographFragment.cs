@@ -86,7 +86,7 @@ namespace nl.velnonix.kidsgeldwijs.chores.fragments
 
             // Format arguments in order: the child's name, the other person, the chore description
             // and the formatted payment text.
-            string choreDescText = string.Format(Resources.GetString(Resource.String.chore_popup_description), profileName.Trim(), choreObject.metWie, choreObject.wat, choreObject._voorHoeveel);
+            string choreDescText = string.Format(Resources.GetString(Resource.String.chore_popup_description), profileName?.Trim(), choreObject.metWie, choreObject.wat, choreObject._voorHoeveel);
             TextView choreDescription = view.FindViewById<TextView>(Resource.Id.choreDescription);
             choreDescription.Text = choreDescText;
 
