@@ -283,9 +283,10 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
                         }
                     }
 
-                    // hide the view if no data is present
+                    // show the view only if data is present
                     if ( jvChildList.Count >= 1 )
                     {
+                        view.Visibility = ViewStates.Visible;
                         firstProfile = jvChildList.First();
                         setFirstProfile (firstProfile);
                     }
