@@ -442,15 +442,15 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 					// "Edit Profile", so going back returns to this screen.
 					FragmentManager.BeginTransaction().Replace(Resource.Id.layout_parent, nextFragment).AddToBackStack("Edit Profile").Commit();
 				};
-				
-				// Track Google Analytics Page
-				if( ((Activity as LoginActivity).GA != null ) ) 
-				{
-					if (isEditMode){
-						(Activity as LoginActivity).GA.Track_App_Page("Scherm - Bewerken Profiel");
-					} else {
-						(Activity as LoginActivity).GA.Track_App_Page("Scherm - Maak Profiel");	
-					}
+			}
+			
+			// Track Google Analytics Page
+			if( ((Activity as LoginActivity).GA != null ) ) 
+			{
+				if (isEditMode){
+					(Activity as LoginActivity).GA.Track_App_Page("Scherm - Bewerken Profiel");
+				} else {
+					(Activity as LoginActivity).GA.Track_App_Page("Scherm - Maak Profiel");	
 				}
 			}
 			
