@@ -123,7 +123,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 		
 		private void ClearAction()
 		{
-			foreach (int textViewId in _ids)
+			// Digits entered during the delay keep their stars.
+			foreach (int textViewId in _ids.Skip(_enteredDigits.Count))
 			{
 				TextView textView = _root.FindViewById<TextView>(textViewId);
 				// All four TextViews must exist in the layout; a missing one throws here, unlike
