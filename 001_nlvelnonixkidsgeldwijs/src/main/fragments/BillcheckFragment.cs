@@ -93,6 +93,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			// 2 is loaded but gets no thumbnail in either row.
 			StreamReader reader = new StreamReader (Activity.Assets.Open ("bills/bills.json"));
 			String result = reader.ReadToEnd ();
+			reader.Close ();
 
 			JObject o = JObject.Parse (result);
 			JArray jsonBills = (JArray)o.GetValue ("Bills");
@@ -184,11 +185,12 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			String title = string.Format ("{0} - {1}", GetString (Resource.String.nieuw), selectedBill.getName ());
 			billTitle.Text = title;
 			Timer t = null;
+			Activity activity = Activity;
 			// t is read inside the callback to dispose the one-shot timer. The callback runs on a
-			// thread-pool thread, not the UI thread.
+			// thread-pool thread, so the buttons are enabled on the UI thread.
 			t = new Timer((obj) =>
 				{
-					enableButtons();
+					activity.RunOnUiThread(enableButtons);
 					t.Dispose();
 				}, null, 500, Timeout.Infinite);
 		}
@@ -197,12 +199,15 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			selectedBill.flip(billPreview, Activity);
 			selectedBill.EnterEffect += EnterEffect;
 			Timer t = null;
-			// flipEnabled is reset only here, after 500 ms, so the flip button ignores taps while
-			// the back or front is being laid out.
+			Activity activity = Activity;
+			// flipEnabled is reset only here, after 500 ms and on the UI thread, so the flip button
+			// ignores taps while the back or front is being laid out.
 			t = new Timer((obj) =>
 				{
-					flipEnabled = true;
-					enableButtons();
+					activity.RunOnUiThread(() => {
+						flipEnabled = true;
+						enableButtons();
+					});
 					t.Dispose();
 				}, null, 500, Timeout.Infinite);
 		}
