@@ -201,7 +201,7 @@ namespace KidsGeldWijs.Tests
 
             Assert.Empty(Logic.GetKarweien(tim.Id));
             Assert.DoesNotContain(files, File.Exists);
-            Assert.Equal("\"Gedaan\"", Chores());
+            Assert.Equal("", Chores());
         }
 
         [Fact]

@@ -218,14 +218,17 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			//first delete karwei
 			BusinessLogic.Instance.DeleteKarwei (karwei);
 
-			// Removing the chore leaves its section header in place even when it was the last
-			// chore in that section.
+			// When the chore was the last one in its section, the list is built again, so the
+			// section's header goes as well.
 			_choreAdapter.RemoveItem(karwei);
 	
 			int currentUnfinishedCount = _choreAdapter.GetUnfinishedChoreCount ();
 			int finishedChoreCount = _choreAdapter.GetFinishedChoreCount ();
 
 			unfinishedKarweienCount = currentUnfinishedCount;
+			if (currentUnfinishedCount == 0 || finishedChoreCount == 0) {
+				CreateChoreList ();
+			}
 		}
 
 		public void finishedChoreList() 
