@@ -503,8 +503,10 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             // Forget the picture that was selected to make the chore
             if (showImagePickerElements)
             {
-                // Showing the pickers again starts from no selected picture.
+                // Showing the pickers again starts from no selected picture, and from the default
+                // hint, so an avatar's placeholder is not kept for another picture.
                 choresPicturePath = null;
+                choreDesc.Hint = Resources.GetString(Resource.String.chores_desc_empty);
             }
         }
 
