@@ -266,9 +266,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 					bool result = false;
 
 					if (listarray.Length == listToCompare.Length) {
-						// Only every second unit (0.05, 0.2, 1, 5, 20) is compared, so a change
-						// only in the other units gives false here.
-						for (int i = 0; i < listarray.Length; i += 2) {
+						// Every unit is compared, so a change in any count gives true here.
+						for (int i = 0; i < listarray.Length; i++) {
 							int newEenheid = listarray [i].aantal;
 							int oldEenheid = listToCompare [i].aantal;
 
@@ -653,12 +652,14 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 					}
 	                break;
 	            case MotionEventActions.Up:  // Einde aanraking  
+	            case MotionEventActions.Cancel:
 					if (button_wrapper != null) {							
 	                    var hit = hitTest(new_button);
 	                    var spaardoel = FindValue(hit, button.value);
-	                    // A drop counts only over one of the four goal areas that holds a goal not
-	                    // yet reached. Anything else sends the coin back.
-	                    if ((hit != -1) && (spaardoel != null) && (!spaardoel.spaardoelBereikt))
+	                    // A drop counts only when the finger is lifted over one of the four goal
+	                    // areas that holds a goal not yet reached. Anything else, a cancelled drag
+	                    // too, sends the coin back.
+	                    if ((e.Event.Action == MotionEventActions.Up) && (hit != -1) && (spaardoel != null) && (!spaardoel.spaardoelBereikt))
 	                    {
 							// Added to the goal object in memory here, and stored through
 							// UpdateSpaardoel only once the animation has ended.
