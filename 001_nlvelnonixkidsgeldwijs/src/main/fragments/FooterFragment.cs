@@ -293,6 +293,12 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			return view;
 		}
 
+		public override void OnDestroyView()
+		{
+			base.OnDestroyView();
+			BusinessLogic.Instance.BerichtChangedEvent -= UpdateMessageCounter;
+		}
+
 		public void RemoveCurrentFragment()
 		{
 			if(button_chores.Selected)

@@ -60,6 +60,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
                     imageIdsList.Add(galleryImageInfo);
                 } while (cursor.MoveToNext());
             }
+            cursor.Close();
 
             GalleryImageInfo[] imageIds = imageIdsList.ToArray();
             this.imageIds = imageIds;

@@ -83,6 +83,12 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             mAccelerometer = mSensorManager.GetDefaultSensor(SensorType.Accelerometer);
 	        mSensorManager.RegisterListener(this, mAccelerometer, SensorDelay.Normal);
 	    }
+
+	    public override void OnDestroy()
+	    {
+	        base.OnDestroy();
+	        mSensorManager.UnregisterListener(this);
+	    }
 		
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup grp, Bundle bundle)
 		{
