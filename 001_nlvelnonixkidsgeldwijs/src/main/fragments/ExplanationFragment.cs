@@ -47,10 +47,9 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             FontManager.SetFont((ViewGroup)view);
             //Necisary to give bold,medium and regular the correct value
             Typeface lighttypeface = Typeface.CreateFromAsset(Activity.Assets, "fonts/MyriadPro-Light.otf");
-            // All three weights get the light typeface. This call targets grp. The call above
-            // targets the inflated view, which Inflate with attachToRoot false has not yet added
-            // to grp.
-            FontManager.SetFont(grp, lighttypeface, lighttypeface, lighttypeface);
+            // All three weights get the light typeface, on the inflated view, which Inflate with
+            // attachToRoot false has not yet added to grp.
+            FontManager.SetFont((ViewGroup)view, lighttypeface, lighttypeface, lighttypeface);
             return view;
         }
     }
