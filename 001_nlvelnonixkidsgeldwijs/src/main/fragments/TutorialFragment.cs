@@ -26,9 +26,17 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 		private View view;
 		IOnPopupButtonClickHandler clickHandler;
 
+		public TutorialFragment() {}
+
 		public TutorialFragment(IOnPopupButtonClickHandler _clickHandler)
 		{
 			clickHandler = _clickHandler;
+		}
+
+		public override void OnAttach(Activity activity)
+		{
+			base.OnAttach(activity);
+			clickHandler = clickHandler ?? activity as IOnPopupButtonClickHandler;
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)
