@@ -255,6 +255,24 @@ namespace KidsGeldWijs.Tests
             WaitFor(() => !Shows("choreDesc"));
         }
 
+        [Fact]
+        public void AGoalPictureCellThatTheGridReusesShowsTheCategoryOfItsNewPlace()
+        {
+            StartLoggedIn(Seed("Tim", "1234"));
+            Device.Tap("imageButton_CloseButton_Fragment_SafeFor");
+            WaitFor(() => Shows("fos_etxt_title"));
+            Device.Tap("fos_button_take_from_avatar");
+            WaitFor(() => Shows("gridviewImages"));
+            // Scrolling hands the cell of the first picture back for the second.
+            string label = Run(() =>
+            {
+                var grid = (GridView)Device.Find("gridviewImages");
+                var cell = (Android.Views.ViewGroup)grid.Adapter.GetView(1, grid.GetChildAt(0), grid);
+                return ((TextView)cell.GetChildAt(0)).Text;
+            });
+            Assert.Equal("Sport", label);
+        }
+
         /// <summary>Opens the camera, then the avatars instead, and picks one.</summary>
         private void SwitchAndPick(string camera, string avatars)
         {

@@ -173,7 +173,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 
 			} else {
 				// A recycled resources cell is a RelativeLayout, so its ImageView has to be found
-				// among the children; the last ImageView child wins.
+				// among the children; the last ImageView child wins. Its category label gets the
+				// text of this position.
 				if (imageType == "resources") {
 					relativeLayout = (RelativeLayout)convertView;
 					for(int i = 0; i < relativeLayout.ChildCount; i++)
@@ -181,6 +182,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 						View child = relativeLayout.GetChildAt(i);
 						if (child is ImageView) {
 							imageView = (ImageView)child;
+						} else if (child is TextView) {
+							((TextView)child).SetText(categoryIds[position]);
 						}
 					}
 				} else {
@@ -204,9 +207,11 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			{
 				// Thumbnail decoding runs on a pool thread so scrolling is not blocked; only the
 				// final SetImageDrawable goes back to the UI thread.
+				Java.Lang.Object shownPosition = position;
+				imageView.Tag = shownPosition;
 				ThreadPool.QueueUserWorkItem (new WaitCallback ((Object data) => {
-					// position and imageView are captured here, so a recycled view can receive a
-					// thumbnail for an older position if its load finishes later.
+					// position and imageView are captured here; the tag tells whether the view
+					// still shows this position, so a recycled view drops an older load.
 					int id = galleryImageInfo[position].Id;
 
 					var bitmap = MediaStore.Images.Thumbnails.GetThumbnail (context.ContentResolver, (long)id, ThumbnailKind.MicroKind, null);
@@ -219,7 +224,9 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 
 						var image = new BitmapDrawable(context.Resources, bmp);
 						((Activity)context).RunOnUiThread(() => {
-							imageView.SetImageDrawable (Global.GetImageWithGlow (context, image));
+							if (shownPosition.Equals(imageView.Tag)) {
+								imageView.SetImageDrawable (Global.GetImageWithGlow (context, image));
+							}
 						});
 					}
 				}));
