@@ -58,10 +58,10 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			double length = textPaint.MeasureText(newText);
 			if (length > maxWidth)
 			{
-				var size = textView.TextSize;
-				// Scales the current size by how far the text plus an ellipsis overshoots, then
-				// floors. Example: 300 px wide, text measuring 400 px at a TextSize of 80 gives
-				// floor(300/400*80) = 60.
+				var size = maxFontSize;
+				// Scales the size in sp by how far the text plus an ellipsis overshoots, then
+				// floors. Example: 300 px wide, text measuring 400 px at 40 sp gives
+				// floor(300/400*40) = 30.
 				var newSize= (float)Math.Floor((double)maxWidth/length * size);
 				float newFontSize =Math.Max(minFontSize,newSize);
 				textView.SetTextSize(ComplexUnitType.Sp, newFontSize);
