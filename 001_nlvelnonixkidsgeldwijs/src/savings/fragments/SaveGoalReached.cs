@@ -23,6 +23,8 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
         private Jeugdsparen_Common.Spaardoel spaardoel;
         private Fragment overlay;
         private View view;
+        private ImageView closeOverlayButton;
+        private EventHandler closeOverlayClick;
         private string wisselgeld;
         private double _wisselgeld;
         private bool hideButtons;
@@ -117,10 +119,11 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
                 callback.EditSpaardoel(spaardoel);
             };
 
-            // This close button lives in the activity layout, not in this fragment's view.
-            var CloseOverlayButton = Activity.FindViewById<ImageView>(Resource.Id.iv_CloseButtonOverlay);
+            // This close button lives in the overlay around this fragment, not in this fragment's
+            // view, so its handler is removed again when this view is destroyed.
+            closeOverlayButton = Activity.FindViewById<ImageView>(Resource.Id.iv_CloseButtonOverlay);
             
-            CloseOverlayButton.Click += (sender, e) =>
+            closeOverlayClick = (sender, e) =>
             {
                 if (_wisselgeld > 0)
                 {
@@ -132,7 +135,14 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
                 int id = this.FragmentManager.GetBackStackEntryAt(count - 1).Id;
                 this.FragmentManager.PopBackStack(id, PopBackStackFlags.Inclusive);
             };
+            closeOverlayButton.Click += closeOverlayClick;
             return view;
+        }
+
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            closeOverlayButton.Click -= closeOverlayClick;
         }
 
         private void SetText()
