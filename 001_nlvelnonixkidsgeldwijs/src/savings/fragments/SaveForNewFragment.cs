@@ -306,10 +306,12 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 				spaardoel.naam = saveGoal.Text;
 				spaardoel.waarde = payment;
 				spaardoel.profielId = Global.GetUserId(Activity);
-				// Every save resets the deposited amount and the reached flag, including edits to
-				// an existing goal.
-				spaardoel.ingelegd = 0;
-				spaardoel.spaardoelBereikt = false;
+				// A new goal starts empty. An edited goal keeps what was put in, and stays reached
+				// only at the price it was reached at; at another price it is checked again.
+				if (newSpaardoel) {
+					spaardoel.ingelegd = 0;
+				}
+				spaardoel.spaardoelBereikt = spaardoel.spaardoelBereikt && spaardoel.ingelegd == spaardoel.waarde;
 				spaardoel.bereiktOp = DateTime.Now;
 
 				BusinessLogic.Instance.UpdateSpaardoel(spaardoel);
@@ -458,15 +460,15 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 			View makePhotoText = view.FindViewById(Resource.Id.fragment_meer_opties_maak_zelf_foto_label);
 			View selectAvatarText = view.FindViewById(Resource.Id.fragment_meer_opties_kies_avatar_label);
 
-			// The gallery label follows the picker state, while the preview and the other two
-			// labels follow the opposite state.
+			// The three labels follow the picker state, while the preview follows the opposite
+			// state.
 			ViewStates stateImagePickerElements = showImagePickerElements ? ViewStates.Visible : ViewStates.Invisible;
 			ViewStates statePreview = showImagePickerElements ? ViewStates.Invisible : ViewStates.Visible;
 
 			galleryText.Visibility = stateImagePickerElements;
 			selectedImageButton.Visibility = statePreview;
-			makePhotoText.Visibility = statePreview;
-			selectAvatarText.Visibility = statePreview;
+			makePhotoText.Visibility = stateImagePickerElements;
+			selectAvatarText.Visibility = stateImagePickerElements;
 
 			// If we're going to pick an image, we need to reset the path
 			if (showImagePickerElements) {

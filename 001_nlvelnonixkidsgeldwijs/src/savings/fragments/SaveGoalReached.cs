@@ -115,7 +115,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 
             EditButton.Click += (sender, e) =>
             {
-                // The goal stays reached until the form is saved, which resets it.
+                // The goal stays reached unless the form saves another price.
                 callback.EditSpaardoel(spaardoel);
             };
 
