@@ -222,12 +222,17 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 
         /// <summary>
         /// Selected means hints are off. Each click flips both the check box and the stored
-        /// setting. Popups already open stay on screen.
+        /// setting. Popups already open stay on screen. With no stored user there is no setting,
+        /// so the click changes nothing, as hints then stay on.
         /// </summary>
         private void HideTips(object sender, System.EventArgs e)
         {
             int userId = Global.GetUserId(context);
             Profiel stored_user = BusinessLogic.Instance.GetProfiel(userId);
+            if (stored_user == null)
+            {
+                return;
+            }
 
             ImageButton check_box = (ImageButton)sender;
 
