@@ -102,14 +102,28 @@ namespace nl.velnonix.kidsgeldwijs.main.views
             soundhelper.LoadSound(SoundIDS.WriteSignature);
             _mediaPlayer = MediaPlayer.Create((Android.Content.Context)activity, Resource.Raw.background_writting_sound);
             // Looping keeps the sound going while the finger stays down and inside the view. Up,
-            // or leaving the bounds, pauses it.
+            // Cancel, or leaving the bounds, pauses it.
             _mediaPlayer.Looping = true;
         }
 
+        /// <summary>
+        /// The scribble sound starts again with the next touch.
+        /// </summary>
         public void StopSound()
         {
             soundhelper.StopSound(SoundIDS.WriteSignature);
+            if (_mediaPlayer.IsPlaying)
+            {
+                _mediaPlayer.Pause();
+            }
             _state = SoundState.Stop;
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            base.OnDetachedFromWindow();
+            // The view is not attached again, so its player goes with it.
+            _mediaPlayer.Release();
         }
         
         private void OnTouch(object sender, TouchEventArgs e)
@@ -118,7 +132,7 @@ namespace nl.velnonix.kidsgeldwijs.main.views
             MotionEventActions action = motionEvent.Action;
 
             // -1 means no pointer is tracked, and the first pointer of this event is taken. Up
-            // sets it back to -1.
+            // and Cancel set it back to -1.
             if (_trackingPointerId == -1)
             {
                 _trackingPointerId = motionEvent.GetPointerId(0);
@@ -142,6 +156,7 @@ namespace nl.velnonix.kidsgeldwijs.main.views
                     }
                     break;
                 case MotionEventActions.Up:
+                case MotionEventActions.Cancel:
                     if(pointerIndex > -1)
                     {
                         _recording = false;
