@@ -46,7 +46,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 		private Paint paintResizeRect = new Paint();
 
 		/// <summary>
-		/// Set on Down, cleared on Up; Move events only act while this is not None.
+		/// Set on Down, cleared on Up or Cancel; Move events only act while this is not None.
 		/// </summary>
 		private action currentAction = action.None;
 
@@ -165,7 +165,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 					previous.Set((int)e.GetX(), (int)e.GetY());
 				}
 			}
-			else if (e.Action == MotionEventActions.Up)
+			else if (e.Action == MotionEventActions.Up || e.Action == MotionEventActions.Cancel)
 			{
 				// Point has no Reset here, so a fresh instance zeroes the last position.
 				previous = new Point();
@@ -494,8 +494,8 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 				}
 			}
 
-			// The smaller of the two free distances limits the square move; equal values return 0,
-			// so no snap happens.
+			// The smaller of the two free distances limits the square move; equal values return
+			// that distance.
 			if (horizontalMax > verticalMax)
 			{
 				return verticalMax;
@@ -505,7 +505,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 				return horizontalMax;
 			}
 
-			return 0;
+			return verticalMax;
 		}
 	}
 }
