@@ -207,12 +207,18 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
         {
             string[] projection = { "_data" };
             ICursor imageCursor = context.ContentResolver.Query(Android.Net.Uri.Parse(imagePath), projection, null, null, null);
-            imageCursor.MoveToFirst();
+            try
+            {
+                imageCursor.MoveToFirst();
 
-            int column_index = imageCursor.GetColumnIndex(projection[0]);
-            string imgPath = imageCursor.GetString(column_index);
-            imageCursor.Close();
-            return imgPath;
+                int column_index = imageCursor.GetColumnIndex(projection[0]);
+                string imgPath = imageCursor.GetString(column_index);
+                return imgPath;
+            }
+            finally
+            {
+                imageCursor.Close();
+            }
         }
 
         /// <summary>
