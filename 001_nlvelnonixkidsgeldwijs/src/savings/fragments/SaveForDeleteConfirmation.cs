@@ -49,12 +49,11 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
                 // The goal is deleted before the callback runs. The callback decides how to close
                 // this fragment, because Yes does not pop the back stack here.
                 BusinessLogic.Instance.DeleteSpaardoel( spaardoel );
+                if (((LoginActivity)Activity).GA != null)
+                    ((LoginActivity)Activity).GA.Track_App_Event ( "Spaardoel", "Spaardoel verwijderd", "Spaardoel verwijderd" );
                 callback.SavingDeleted( this );
             };
 
-            // The deletion event is tracked when the dialog is created, not when Yes is pressed.
-            if (((LoginActivity)Activity).GA != null)
-                ((LoginActivity)Activity).GA.Track_App_Event ( "Spaardoel", "Spaardoel verwijderd", "Spaardoel verwijderd" );
             return view;
         }
     }
