@@ -246,8 +246,7 @@ namespace Jeugdsparen_Common
             var list = Table<Bericht>().ToList();
             var lijst = list.Where(p => p.profielId == profielId).ToList();
             var sublijst = lijst.Where(p => p.gelezen == false).ToList();
-            var getal = sublijst.Count;
-            return getal;
+            return sublijst.Count;
         }
 
 
@@ -276,8 +275,7 @@ namespace Jeugdsparen_Common
         {
             var list = Table<Karwei>().ToList();
             var lijst = list.Where(p => p.profielId == profielId).ToList();
-            var lijst2 = lijst.OrderByDescending(p => p.Id).ToList();
-            return lijst2;
+            return lijst.OrderByDescending(p => p.Id).ToList();
         }
 
         public List<Karwei> QueryKarweienVoorProfiel(int id)
@@ -304,8 +302,7 @@ namespace Jeugdsparen_Common
             var sublijst = lijst.Where(p => p.karweiBereikt == true).OrderByDescending(p => p.Id).ToList();
             // Keeps the 15 most recently added finished chores, since the list is already sorted
             // by Id descending.
-            var sublijst2 = sublijst.Take(15).ToList();
-            return sublijst2;
+            return sublijst.Take(15).ToList();
         }
 
         public int UpdateKarwei(Karwei p)
@@ -335,8 +332,7 @@ namespace Jeugdsparen_Common
         {
             var list = Table<Kalender>().ToList();
             var lijst = list.Where(p => p.profielId == profielId).ToList();
-            var lijst2 = lijst.OrderByDescending(p => p.Id).ToList();
-            return lijst2;
+            return lijst.OrderByDescending(p => p.Id).ToList();
         }
 
 
