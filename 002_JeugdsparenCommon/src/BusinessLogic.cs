@@ -706,7 +706,7 @@ namespace Jeugdsparen_Common
 
 					// weekdag is read as a System.DayOfWeek number, where 0 is Sunday and 6 is
 					// Saturday.
-					DayOfWeek dayOfWeek = (DayOfWeek)Enum.ToObject (typeof(DayOfWeek), zakgeldPeriodiek.weekdag);
+					DayOfWeek dayOfWeek = (DayOfWeek)zakgeldPeriodiek.weekdag;
 
 					double addedMoney = 0;
 					List<Transactie> transacties = new List<Transactie> ();
