@@ -481,9 +481,9 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 					{
 						if (profile.ouder)
 						{
-							Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
+							Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
 						}else{
-							Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
+							Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
 						}
 					}
 				}
@@ -545,9 +545,9 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (!buttonTurnKeypad.Activated && _profileId > -1)
 			{
 				if (_profileIsParent)
-					Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
+					Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
 				else
-					Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
+					Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
 			}
 		}
 		

@@ -317,7 +317,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			
 			// Get the makePhotoButton from the view and assign event
 			makePhotoButton = view.FindViewById<ImageButton>(Resource.Id.makephoto);
-			(makePhotoButton as ImageView).SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_camera)));
+			makePhotoButton.SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_camera)));
 			// Camera required to make photo
 			if(Android.Hardware.Camera.NumberOfCameras > 0 ) {
 				makePhotoButton.Click += (a, b) =>
@@ -337,7 +337,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			
 			// Get the chooseImageButton from the view and assign event
 			chooseImageButton = view.FindViewById<ImageButton>(Resource.Id.chooseimage);
-			(chooseImageButton as ImageView).SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_choose)));
+			chooseImageButton.SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_choose)));
 			chooseImageButton.Click += (a, b) =>
 			{
 				Global.HideKeyboard(Activity, view);
@@ -352,7 +352,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			
 			// Get the chooseGalleryImageButton from the view and assign event
 			chooseGalleryImageButton = view.FindViewById<ImageButton>(Resource.Id.choosegallery);
-			(chooseGalleryImageButton as ImageView).SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_gallery)));
+			chooseGalleryImageButton.SetImageDrawable(Global.GetImageWithGlow(Activity, Resources.GetDrawable(Resource.Drawable.imagepicker_gallery)));
 			chooseGalleryImageButton.Click += (a, b) =>
 			{
 				Global.HideKeyboard(Activity, view);
@@ -550,8 +550,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 						Bitmap croppedImage = BitmapFactory.DecodeFile(profilePicturePath + "_border_normal.png", options);
 						
 						// Set new image in image select button and hides edit button
-						(selectedImageButton as ImageView).SetImageBitmap(croppedImage);
-						(selectedImageButton as ImageView).SetScaleType(ImageView.ScaleType.FitCenter);
+						selectedImageButton.SetImageBitmap(croppedImage);
+						selectedImageButton.SetScaleType(ImageView.ScaleType.FitCenter);
 						toggleImagePickerElements(false);
 					});
 				}

@@ -118,7 +118,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			Action action = ClearAction;
 			// Digits are cleared at once so new input starts fresh even while the masked stars are
 			// still showing during the delay.
-			_root.PostDelayed(action, (long)(delayed ? 750 : 0));
+			_root.PostDelayed(action, delayed ? 750 : 0);
 		}
 		
 		private void ClearAction()
