@@ -115,10 +115,9 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			_enteredDigits.Clear();
 			
 			// Do the clear action
-			Action action = ClearAction;
 			// Digits are cleared at once so new input starts fresh even while the masked stars are
 			// still showing during the delay.
-			_root.PostDelayed(action, delayed ? 750 : 0);
+			_root.PostDelayed(ClearAction, delayed ? 750 : 0);
 		}
 		
 		private void ClearAction()
