@@ -43,12 +43,12 @@ namespace nl.velnonix.kidsgeldwijs
 
             SetContentView(Resource.Layout.Splash);
 
-            Typeface fontBold = Typeface.CreateFromAsset(Assets, "fonts/MyriadPro-Regular.otf");
+            Typeface fontRegular = Typeface.CreateFromAsset(Assets, "fonts/MyriadPro-Regular.otf");
 
             string version = PackageManager.GetPackageInfo(PackageName, 0).VersionName;
 
             TextView versionLabel = FindViewById<TextView>(Resource.Id.versionNumber);
-            FontManager.SetFont(versionLabel, fontBold, fontBold, fontBold);
+            FontManager.SetFont(versionLabel, fontRegular, fontRegular, fontRegular);
 
             // The version resource holds a format placeholder that is filled with the package
             // VersionName.
