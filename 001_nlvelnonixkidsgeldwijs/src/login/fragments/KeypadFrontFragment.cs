@@ -24,7 +24,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 
 		private Bitmap imageScaled { get; set; }
 
-		private ImageView layout { get; set; } 
+		private ImageView dialer { get; set; } 
 
 		private Matrix matrix { get; set; } 
 
@@ -79,16 +79,16 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 				this.imageOriginal = BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.Dialer, null);
 			}
 
-			this.layout = v.FindViewById<ImageView>(Resource.Id.dialer);
+			this.dialer = v.FindViewById<ImageView>(Resource.Id.dialer);
 			// Captured by the touch handler, so it holds the last angle between events of one
 			// drag.
 			double StartAngle = 0;
 
 			this.matrix = new Matrix();
 
-			this.layout.Touch += (object sender, View.TouchEventArgs args) => 
+			this.dialer.Touch += (object sender, View.TouchEventArgs args) => 
 			{
-				double temp = 0;
+				double currentAngle = 0;
 				switch (args.Event.Action)
 				{
 				case MotionEventActions.Down:
@@ -107,11 +107,11 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 					break;
 
 				case MotionEventActions.Move:
-					temp = GetAngle(args.Event.GetX(), args.Event.GetY());
+					currentAngle = GetAngle(args.Event.GetX(), args.Event.GetY());
 					// Only the change since the last move event is applied, so the wheel follows
 					// the finger step by step.
-					Rotate((float)(StartAngle - temp));
-					StartAngle = temp;
+					Rotate((float)(StartAngle - currentAngle));
+					StartAngle = currentAngle;
 					break;
 
 				case MotionEventActions.Up:
@@ -127,7 +127,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 
 			// Runs on every layout pass; SetWheelImage rebuilds the matrix each time, so the wheel
 			// stays centred with its current rotation.
-			this.layout.ViewTreeObserver.GlobalLayout += (object sender, EventArgs args) => 
+			this.dialer.ViewTreeObserver.GlobalLayout += (object sender, EventArgs args) => 
 			{
 				SetWheelImage();
 			};
@@ -137,8 +137,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 		{
 			// The angle is measured from the view centre with 0 pointing up; integer halves drop
 			// the odd pixel.
-			var tempAngle = (Math.Atan2(x - (this.layout.Width / 2), (this.layout.Height / 2) - y));
-			return (int)(ToDegrees(tempAngle) * -1);
+			var radians = (Math.Atan2(x - (this.dialer.Width / 2), (this.dialer.Height / 2) - y));
+			return (int)(ToDegrees(radians) * -1);
 		}
 
 		private float ToDegrees(double radians)
@@ -156,7 +156,7 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			// Rotates around the view centre saved by SetWheelImage; before the first layout that
 			// is (0,0).
 			this.matrix.PostRotate(degrees, this.dialerWidth / 2, this.dialerHeight / 2);
-			this.layout.ImageMatrix = this.matrix; 
+			this.dialer.ImageMatrix = this.matrix; 
 		}
 
 		/// <summary>
@@ -178,8 +178,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 
 		public void SetWheelImage()
 		{
-			this.dialerHeight = layout.Height;
-			this.dialerWidth = layout.Width;
+			this.dialerHeight = dialer.Height;
+			this.dialerWidth = dialer.Width;
 
 
 			Matrix resize = new Matrix();
@@ -200,8 +200,8 @@ namespace nl.velnonix.kidsgeldwijs.login.fragments
 			this.matrix.Reset();
 			this.matrix.PostTranslate(translateX, translateY); 
 			this.matrix.PostRotate(this.AngleTotal, this.dialerWidth / 2, this.dialerHeight / 2);
-			this.layout.SetImageBitmap(this.imageScaled);
-			this.layout.ImageMatrix = this.matrix;
+			this.dialer.SetImageBitmap(this.imageScaled);
+			this.dialer.ImageMatrix = this.matrix;
 		}
 	}
 }
