@@ -743,7 +743,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			Android.Views.Animations.Animation out_about = AnimationUtils.LoadAnimation(this, Resource.Animator.avtivated_button_hide);
 			Android.Views.Animations.Animation in_about = AnimationUtils.LoadAnimation(this, Resource.Animator.avtivated_button_show);
 			
-			Android.Views.Animations.Animation out_list2 = AnimationUtils.LoadAnimation(this, Resource.Animator.overview_strip_out);
+			Android.Views.Animations.Animation out_strip = AnimationUtils.LoadAnimation(this, Resource.Animator.overview_strip_out);
 			
 			if(duration > -1)
 			{
@@ -763,7 +763,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 				out_about.Duration = duration;
 				in_about.Duration = duration;
 				
-				out_list2.Duration = duration;
+				out_strip.Duration = duration;
 			}
 			
 			// Child counts are read now and used by the handlers later, so children added in
@@ -794,7 +794,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			
 			// On close, the list and centre come back at the start of the animation so they are
 			// visible while sliding in.
-			out_list2.AnimationStart += (object sender, Animation.AnimationStartEventArgs e) => 
+			out_strip.AnimationStart += (object sender, Animation.AnimationStartEventArgs e) => 
 			{
 				for (var i = 0; i < layoutListCount; i++)
 				{
@@ -876,7 +876,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (this._safeOpen)
 			{
 				layout_left.StartAnimation(out_left);
-				layout_list.StartAnimation(out_list2);
+				layout_list.StartAnimation(out_strip);
 				layout_center.StartAnimation(out_center);
 				layout_right.StartAnimation(in_about);
 				layout_footer.StartAnimation(out_footer);
