@@ -325,11 +325,11 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			
 			// Keypad codes: -2 deletes a digit, -1 confirms, and -3 is ignored. Any other number
 			// is a digit.
-			if (number == -2){
+			if (number == (int)KeyPadBackFragment.KeyValues.KeyDelete){
 				this._pinDisplay.RemoveDigit();
-			}else if (number == -1){
+			}else if (number == (int)KeyPadBackFragment.KeyValues.KeyConfirm){
 				this.pinValidation(this._profileId);
-			}else if (number == -3){
+			}else if (number == (int)KeyPadBackFragment.KeyValues.KeyUnknown){
 				
 			}
 			else{
@@ -561,7 +561,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (currentDigitCount == 4 && sender is KeypadFrontFragment)
 			{
 				
-				this.OnSafeButtonClicked(null, -1);
+				this.OnSafeButtonClicked(null, (int)KeyPadBackFragment.KeyValues.KeyConfirm);
 				
 			}
 		}
