@@ -325,11 +325,11 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			
 			// Keypad codes: -2 deletes a digit, -1 confirms, and -3 is ignored. Any other number
 			// is a digit.
-			if (number == -2){
+			if (number == (int)KeyPadBackFragment.KeyValues.KeyDelete){
 				this._pinDisplay.RemoveDigit();
-			}else if (number == -1){
+			}else if (number == (int)KeyPadBackFragment.KeyValues.KeyConfirm){
 				this.pinValidation(this._profileId);
-			}else if (number == -3){
+			}else if (number == (int)KeyPadBackFragment.KeyValues.KeyUnknown){
 				
 			}
 			else{
@@ -481,9 +481,9 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 					{
 						if (profile.ouder)
 						{
-							Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
+							Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
 						}else{
-							Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
+							Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
 						}
 					}
 				}
@@ -545,9 +545,9 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (!buttonTurnKeypad.Activated && _profileId > -1)
 			{
 				if (_profileIsParent)
-					Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
+					Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_parent_settings, false);
 				else
-					Popup.Instance.Display (this, (View)FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
+					Popup.Instance.Display (this, FindViewById<RelativeLayout> (Resource.Id.layout_pin_numpad), Popup.PopupPosition.TopRight, Resource.String.safe_kid_help, false);
 			}
 		}
 		
@@ -561,7 +561,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (currentDigitCount == 4 && sender is KeypadFrontFragment)
 			{
 				
-				this.OnSafeButtonClicked(null, -1);
+				this.OnSafeButtonClicked(null, (int)KeyPadBackFragment.KeyValues.KeyConfirm);
 				
 			}
 		}
@@ -743,7 +743,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			Android.Views.Animations.Animation out_about = AnimationUtils.LoadAnimation(this, Resource.Animator.avtivated_button_hide);
 			Android.Views.Animations.Animation in_about = AnimationUtils.LoadAnimation(this, Resource.Animator.avtivated_button_show);
 			
-			Android.Views.Animations.Animation out_list2 = AnimationUtils.LoadAnimation(this, Resource.Animator.overview_strip_out);
+			Android.Views.Animations.Animation out_strip = AnimationUtils.LoadAnimation(this, Resource.Animator.overview_strip_out);
 			
 			if(duration > -1)
 			{
@@ -763,7 +763,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 				out_about.Duration = duration;
 				in_about.Duration = duration;
 				
-				out_list2.Duration = duration;
+				out_strip.Duration = duration;
 			}
 			
 			// Child counts are read now and used by the handlers later, so children added in
@@ -794,7 +794,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			
 			// On close, the list and centre come back at the start of the animation so they are
 			// visible while sliding in.
-			out_list2.AnimationStart += (object sender, Animation.AnimationStartEventArgs e) => 
+			out_strip.AnimationStart += (object sender, Animation.AnimationStartEventArgs e) => 
 			{
 				for (var i = 0; i < layoutListCount; i++)
 				{
@@ -876,7 +876,7 @@ namespace nl.velnonix.kidsgeldwijs.login.activities
 			if (this._safeOpen)
 			{
 				layout_left.StartAnimation(out_left);
-				layout_list.StartAnimation(out_list2);
+				layout_list.StartAnimation(out_strip);
 				layout_center.StartAnimation(out_center);
 				layout_right.StartAnimation(in_about);
 				layout_footer.StartAnimation(out_footer);
