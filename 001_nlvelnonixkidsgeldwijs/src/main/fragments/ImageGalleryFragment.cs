@@ -54,9 +54,9 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             {
                 do
                 {
-                    int columnIndex = cursor.GetInt(0);
-                    int orientationColumn = cursor.GetInt(1);
-                    GalleryImageInfo galleryImageInfo = new GalleryImageInfo(columnIndex, orientationColumn);
+                    int imageId = cursor.GetInt(0);
+                    int orientation = cursor.GetInt(1);
+                    GalleryImageInfo galleryImageInfo = new GalleryImageInfo(imageId, orientation);
                     imageIdsList.Add(galleryImageInfo);
                 } while (cursor.MoveToNext());
             }

@@ -57,14 +57,14 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 	            if (prevOrientation != display.Orientation)
 	            {
 	                // Set correct orientation
-                    int correctHeight = 0;
+                    int rotationDegrees = 0;
                     if (display.Orientation == (int)SurfaceOrientation.Rotation180)
                     { 
-                        correctHeight = 180;
+                        rotationDegrees = 180;
                     }
 
 	                var parameters = camera.GetParameters();
-                    camera.SetDisplayOrientation(correctHeight);
+                    camera.SetDisplayOrientation(rotationDegrees);
                     camera.SetPreviewDisplay(surfaceHolder);
                     camera.SetParameters(parameters);
 	                camera.StartPreview();
