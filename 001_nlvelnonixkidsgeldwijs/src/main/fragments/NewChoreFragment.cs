@@ -60,8 +60,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 
         private EditText choreDesc;
         private EditText choreForWho;
-        private EditText chorePaymentOne;
-        private EditText chorePaymentTwo;
+        private EditText choreDuckats;
+        private EditText choreCents;
         /// <summary>
         /// Set by startValidating and passed to addNewChore only after validation succeeds.
         /// </summary>
@@ -128,19 +128,19 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
                 hidePopupWhenEditTextfield();
             };
 
-            chorePaymentOne = view.FindViewById<EditText>(Resource.Id.choreDuckats);
-            chorePaymentOne.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
+            choreDuckats = view.FindViewById<EditText>(Resource.Id.choreDuckats);
+            choreDuckats.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
             {
                 hidePopupWhenEditTextfield();
             };
 
-            chorePaymentTwo = view.FindViewById<EditText>(Resource.Id.choreCents);
-            chorePaymentTwo.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
+            choreCents = view.FindViewById<EditText>(Resource.Id.choreCents);
+            choreCents.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
             {
                 hidePopupWhenEditTextfield();
             };
             // The editor action on the last field hides the keyboard.
-            chorePaymentTwo.EditorAction += (object sender, TextView.EditorActionEventArgs e) =>
+            choreCents.EditorAction += (object sender, TextView.EditorActionEventArgs e) =>
             {
                 Global.HideKeyboard(Activity, view);
             };
@@ -375,7 +375,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
         /// <returns>Validation status: true or false.</returns>
         private bool startValidating()
         {
-            chorePaymentTwo.ClearFocus();
+            choreCents.ClearFocus();
            
             Popup.Instance.DisposeAll();
             Popup.Instance.isVisible = false;
@@ -384,8 +384,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             // show the error look.
             choreDesc.SetBackgroundDrawable(originalBackground);
             choreForWho.SetBackgroundDrawable(originalBackground);
-            chorePaymentOne.SetBackgroundDrawable(originalBackground);
-            chorePaymentTwo.SetBackgroundDrawable(originalBackground);
+            choreDuckats.SetBackgroundDrawable(originalBackground);
+            choreCents.SetBackgroundDrawable(originalBackground);
 
             bool choreDescBool = false;
             bool choreForWhoBool = false;
@@ -433,8 +433,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             }
 
             // Empty fields convert to 0.
-            float duckats = convertPaymentString(chorePaymentOne.Text.ToString());
-            float cents = convertPaymentString(chorePaymentTwo.Text.ToString());
+            float duckats = convertPaymentString(choreDuckats.Text.ToString());
+            float cents = convertPaymentString(choreCents.Text.ToString());
             // Whole units plus cents divided by 100: 3 and 75 give 3.75. Two empty fields give 0,
             // which fails below.
             payment = (duckats) + (cents / 100);
@@ -443,24 +443,24 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             // fails.
             if (payment <= 0)
             {
-                chorePaymentOne.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
-                chorePaymentTwo.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
+                choreDuckats.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
+                choreCents.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
                 choreDuckatsBool = false;
                 choreCentsBool = false;
                 if (!Popup.Instance.isVisible)
                 {
-                    Popup.Instance.Display(Activity, chorePaymentTwo, Popup.PopupPosition.LeftBottom, Resource.String.popup_chores_payment, true);
+                    Popup.Instance.Display(Activity, choreCents, Popup.PopupPosition.LeftBottom, Resource.String.popup_chores_payment, true);
                 }
             }
             else if (payment > 100)
             {
-                chorePaymentOne.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
-                chorePaymentTwo.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
+                choreDuckats.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
+                choreCents.SetBackgroundDrawable(Resources.GetDrawable(Resource.Drawable.edittext_error));
                 choreDuckatsBool = false;
                 choreCentsBool = false;
                 if (!Popup.Instance.isVisible)
                 {
-                    Popup.Instance.Display(Activity, chorePaymentTwo, Popup.PopupPosition.LeftBottom, Resource.String.popup_chores_payment_too_much, true);
+                    Popup.Instance.Display(Activity, choreCents, Popup.PopupPosition.LeftBottom, Resource.String.popup_chores_payment_too_much, true);
                 }
             }
             else
