@@ -322,11 +322,11 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			Popup.Instance.DisposeAll();
 			for(int i = 0, count = group.ChildCount; i < count; ++i)
 			{
-				var view = group.GetChildAt(i);
-				if (view is TextView){
-					((TextView)view).SetTextColor(Color.Argb(255, 101, 101, 101));
-				}else if (view is ViewGroup){
-					SetDefaultTextColor((ViewGroup)view);
+				var child = group.GetChildAt(i);
+				if (child is TextView){
+					((TextView)child).SetTextColor(Color.Argb(255, 101, 101, 101));
+				}else if (child is ViewGroup){
+					SetDefaultTextColor((ViewGroup)child);
 				}
 			}
 			// The unread counter sits on a coloured badge, so its text is set back to white after

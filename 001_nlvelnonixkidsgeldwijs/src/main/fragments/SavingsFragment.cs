@@ -229,12 +229,12 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 				// by UpdateSavings.
 				double divideValue = profiel.spaarpotTotaleWaarde - moneyInSavingGoals();
 
-				var list = getMoneyDivide();
+				var units = getMoneyDivide();
 
-				var listarray = list.ToArray();
+				var listarray = units.ToArray();
 
 				// First try minimum number of coins.
-				foreach (var item in list) {
+				foreach (var item in units) {
 					// First pass: adds at most one of each unit, smallest first, so the result
 					// holds a spread of small coins before the larger units take the rest.
 					// Example: 10.00 leaves 10.00 - 0.05 - 0.1 - 0.2 - 0.5 - 1 - 2 - 5 = 1.15
@@ -380,8 +380,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 			try { 
 				FragmentManager.PopBackStack(firstFragmentId, PopBackStackFlags.Inclusive);
 			} catch {}
-			TextView hartPunten = view.FindViewById<TextView>(Resource.Id.tekst_gesloten_envelop);
-			Global.MoneyAnimation (Activity, hartPunten);
+			TextView money = view.FindViewById<TextView>(Resource.Id.tekst_gesloten_envelop);
+			Global.MoneyAnimation (Activity, money);
 
 			soundhelper.PlaySound (SoundIDS.WisselId);
 	    }
