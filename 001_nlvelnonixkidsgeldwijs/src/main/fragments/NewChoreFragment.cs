@@ -469,9 +469,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
                 choreCentsBool = true;
             }
 
-            bool choreFormBool = choreDescBool && choreForWhoBool && choreDuckatsBool && choreCentsBool;
-
-            return choreFormBool;
+            return choreDescBool && choreForWhoBool && choreDuckatsBool && choreCentsBool;
         }
 
         /// <summary>
@@ -526,9 +524,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
                 return 0;
             }
 
-            double convertedString = Convert.ToDouble(paymentText);
-
-            return (float)convertedString;
+            return (float)Convert.ToDouble(paymentText);
         }
 
         /// <summary>

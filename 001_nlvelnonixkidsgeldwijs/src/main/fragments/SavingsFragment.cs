@@ -506,8 +506,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             // make-smaller is turned off.
             if (verdeelBedrag <= 0)
             {
-        		int res = Resource.String.popup_all_money_used;                                            
-				Popup.Instance.Display(this.Activity, view.FindViewById(Resource.Id.savings), Popup.PopupPosition.TopRight, res, true);
+				Popup.Instance.Display(this.Activity, view.FindViewById(Resource.Id.savings), Popup.PopupPosition.TopRight, Resource.String.popup_all_money_used, true);
 				buttonKleinerMaken.Enabled = false;	
 				textViewKleinMaken.SetTextColor(Resources.GetColor(Resource.Color.color_d5_light_grey));
             }
