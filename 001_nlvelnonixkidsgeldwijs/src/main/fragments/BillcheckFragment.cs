@@ -136,9 +136,8 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
 				List<Bill> ordered_bills = bills.OrderBy (b => b.getOrder ()).ToList ();
 				foreach (Bill b in ordered_bills) {
 					ImageButton myButton = new ImageButton (Activity);
-					// -2 and -1 are WRAP_CONTENT and MATCH_PARENT: the thumb is as wide as its
-					// image and as tall as the row.
-					myButton.LayoutParameters = new LinearLayout.LayoutParams (-2, -1);
+					// The thumb is as wide as its image and as tall as the row.
+					myButton.LayoutParameters = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.MatchParent);
 					myButton.SetAdjustViewBounds (true);
 					myButton.SetScaleType (ImageView.ScaleType.CenterInside);
 					myButton.SetBackgroundResource (Resource.Drawable.bill_thumb);

@@ -79,7 +79,7 @@ namespace nl.velnonix.kidsgeldwijs.main.fragments
             var wm = Activity.GetSystemService (Context.WindowService).JavaCast<IWindowManager> ();
             display = wm.DefaultDisplay;
 
-	        mSensorManager = (SensorManager)Activity.GetSystemService("sensor");
+	        mSensorManager = (SensorManager)Activity.GetSystemService(Context.SensorService);
             mAccelerometer = mSensorManager.GetDefaultSensor(SensorType.Accelerometer);
 	        mSensorManager.RegisterListener(this, mAccelerometer, SensorDelay.Normal);
 	    }
