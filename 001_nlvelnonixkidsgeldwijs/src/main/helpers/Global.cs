@@ -62,7 +62,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 				// Scales the size in sp by how far the text plus an ellipsis overshoots, then
 				// floors. Example: 300 px wide, text measuring 400 px at 40 sp gives
 				// floor(300/400*40) = 30.
-				var newSize= (float)Math.Floor((double)maxWidth/length * size);
+				var newSize= (float)Math.Floor(maxWidth/length * size);
 				float newFontSize =Math.Max(minFontSize,newSize);
 				textView.SetTextSize(ComplexUnitType.Sp, newFontSize);
 				textView.Gravity=GravityFlags.CenterVertical;

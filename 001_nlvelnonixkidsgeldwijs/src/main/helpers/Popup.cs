@@ -208,7 +208,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
             // Hide check box - because it's not a tip
             if (_hideCheckbox)
             {
-                ((RelativeLayout)ll.FindViewById<RelativeLayout>(Resource.Id.popup_show_again)).Visibility = ViewStates.Gone;
+                ll.FindViewById<RelativeLayout>(Resource.Id.popup_show_again).Visibility = ViewStates.Gone;
             }
 
             // Toggling the check box switches the hints setting of the current user.

@@ -100,7 +100,7 @@ namespace nl.velnonix.kidsgeldwijs.main.views
             // context.
             soundhelper = new SoundHelper(activity);
             soundhelper.LoadSound(SoundIDS.WriteSignature);
-            _mediaPlayer = MediaPlayer.Create((Android.Content.Context)activity, Resource.Raw.background_writting_sound);
+            _mediaPlayer = MediaPlayer.Create(activity, Resource.Raw.background_writting_sound);
             // Looping keeps the sound going while the finger stays down and inside the view. Up,
             // Cancel, or leaving the bounds, pauses it.
             _mediaPlayer.Looping = true;
