@@ -207,7 +207,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 			this.billLoaded = false;
 			this.preview = new ImageView (a);
 			// MATCH_PARENT in both directions.
-			this.preview.LayoutParameters = new LinearLayout.LayoutParams (-1, -1);
+			this.preview.LayoutParameters = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 			this.preview.SetAdjustViewBounds (true);
 			this.preview.SetScaleType (ImageView.ScaleType.CenterInside);
 			if (onFront) {
