@@ -22,7 +22,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
     /// </summary>
     public static class ImageParser
     {
-        private static Bitmap bitmap;
+        private static Bitmap glowBitmap;
 
         //The complete parse process, from original file to normal, selected, and unavailable images
         // this method is being called, in a few different ways
@@ -90,15 +90,15 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
         //Adds glow around the original image.
         public static Bitmap GetBitmapWithGlow(Bitmap originalBitmap, Color color)
         {
-            if (bitmap != null)
+            if (glowBitmap != null)
             {
-                bitmap.Recycle();
-                bitmap = null;
+                glowBitmap.Recycle();
+                glowBitmap = null;
                 GC.Collect();
             }
 
-            bitmap = Bitmap.CreateBitmap(originalBitmap.Width, originalBitmap.Height, Bitmap.Config.Argb4444);
-            Canvas canvas = new Canvas(bitmap);
+            glowBitmap = Bitmap.CreateBitmap(originalBitmap.Width, originalBitmap.Height, Bitmap.Config.Argb4444);
+            Canvas canvas = new Canvas(glowBitmap);
             Paint paint = new Paint();
             Bitmap extractedAlpha = originalBitmap.ExtractAlpha();
             paint.Color = color;
@@ -112,7 +112,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 
             canvas.DrawBitmap(originalBitmap, 0, 0, null);
 
-            return bitmap;
+            return glowBitmap;
         }
 
         //Give a new image rounded corners
