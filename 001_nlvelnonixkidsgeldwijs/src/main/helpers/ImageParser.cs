@@ -179,8 +179,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
             {
                 Matrix matrix = new Matrix();
                 matrix.PostRotate(orientation);
-                Bitmap scaledBitmap = Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, true);
-                return scaledBitmap;
+                return Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, true);
             }
             else {
                 return bitmap;
@@ -198,8 +197,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 
             Matrix matrix = new Matrix();
             matrix.PostRotate(orientation);
-            Bitmap scaledBitmap = Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, true);
-            return scaledBitmap;
+            return Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, true);
         }
 
         //Retreives the file location of a photo from the user's image gallery
