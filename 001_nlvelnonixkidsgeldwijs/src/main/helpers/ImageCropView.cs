@@ -378,7 +378,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
 		private void updatePoints(Point leftTopPoint, Point rightBottomPoint)
 		{
 			int minimalSizeX = Math.Abs(leftTopPoint.X - rightBottomPoint.X);
-			int minimalSizeY = Math.Abs(leftTopPoint.Y - rightBottomPoint.Y); ;
+			int minimalSizeY = Math.Abs(leftTopPoint.Y - rightBottomPoint.Y);
 
 			// Too small a box rejects the whole move, leaving both corners as they were.
 			if (minimalSizeX >= minimal_size && minimalSizeY >= minimal_size)

@@ -300,7 +300,7 @@ namespace nl.velnonix.kidsgeldwijs.main.helpers
         /// <param name="_element_to_position">The element to position.</param>
         /// <param name="_element_to_show">The element to show.</param>
         /// <param name="_position">The position.</param>
-        private void AddPopup(global::Android.Content.Context _context, View _element_to_position, View _element_to_show, PopupPosition _position)
+        private void AddPopup(Context _context, View _element_to_position, View _element_to_show, PopupPosition _position)
 		{
 			// Initial size only. The height is corrected after the first layout pass below.
 			int popupWidth = Global.DpToPx(_context, 400);
