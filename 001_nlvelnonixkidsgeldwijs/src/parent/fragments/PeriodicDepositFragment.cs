@@ -103,7 +103,7 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             if (e.ActionId == ImeAction.Next || e.ActionId == ImeAction.Done)
             {
                 var cents = (EditText)sender;
-                var service = (InputMethodManager)((Android.Content.Context)Activity).GetSystemService(Context.InputMethodService);
+                var service = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
                 service.HideSoftInputFromWindow(cents.WindowToken, 0);
             }
         }

@@ -110,10 +110,10 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 						// the image.
 						v.SetPadding (15, 0, 0, 15);
 					}
-					((ViewGroup)amount).AddView(v); 
+					amount.AddView(v); 
 				}
 			}
-			((ViewGroup)amount).AddView(badge); 
+			amount.AddView(badge); 
 		}
 
 	}

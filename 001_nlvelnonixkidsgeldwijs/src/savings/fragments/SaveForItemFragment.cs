@@ -48,7 +48,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 
 			FontManager.SetFont((ViewGroup)view);
 
-			ImageButton button = view.FindViewById<ImageButton>(Resource.Id.itemEditButton) as ImageButton;
+			ImageButton button = view.FindViewById<ImageButton>(Resource.Id.itemEditButton);
 			if (button != null)
 			{
 				button.Click += delegate
@@ -59,7 +59,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 				};
 			}
 
-			RelativeLayout area = view.FindViewById<RelativeLayout>(Resource.Id.itemObject) as RelativeLayout;
+			RelativeLayout area = view.FindViewById<RelativeLayout>(Resource.Id.itemObject);
 			if (area != null)
 			{
 				area.Click += delegate
@@ -191,8 +191,8 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 			ImageView barBackground = view.FindViewById<ImageView>(Resource.Id.itemJar);
 			RelativeLayout barLayout = view.FindViewById<RelativeLayout>(Resource.Id.barCoinLayout);
 
-			double spaardoelIngelegd = (double)_spaardoel.ingelegd;
-			double spaardoelTargetWaarde = (double)_spaardoel.waarde;
+			double spaardoelIngelegd = _spaardoel.ingelegd;
+			double spaardoelTargetWaarde = _spaardoel.waarde;
 
 			int maxCoins = 20;
 			// The coin count scales the saved amount to 20 coins. E.g. 15 saved of 40 gives
