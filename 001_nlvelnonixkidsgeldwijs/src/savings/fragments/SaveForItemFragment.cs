@@ -199,7 +199,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
 			// round(20/40*15)=8. A target of zero makes the division yield infinity or NaN before
 			// the int cast.
 			int savedCoins = (int)Math.Round(((double)maxCoins / spaardoelTargetWaarde) * spaardoelIngelegd);
-			savedCoins = savedCoins > 20 ? 20 : savedCoins;
+			savedCoins = savedCoins > maxCoins ? maxCoins : savedCoins;
 
 			double coinHeightWidthRatio = 0.3;
 			double coinHeightLayoutRatio = 0.28;
