@@ -74,15 +74,15 @@ namespace nl.velnonix.kidsgeldwijs.chores.fragments
 			TextView wantedChore = view.FindViewById<TextView>(Resource.Id.wantedChore);
 			wantedChore.Text = wantedChoreText;
 
-			string h1 = string.Format(Resources.GetString(Resource.String.with_me_I_did_this),
+			string proudText = string.Format(Resources.GetString(Resource.String.with_me_I_did_this),
 				karwei.naam);
 			TextView proudMom = view.FindViewById<TextView>(Resource.Id.proud);
-			proudMom.Text = h1;
+			proudMom.Text = proudText;
 
-			string h2 = string.Format (Resources.GetString (Resource.String.with_me_I_did_this),
+			string iDidItWithText = string.Format (Resources.GetString (Resource.String.with_me_I_did_this),
 				karwei.metWie);
 			TextView iDidItWith = view.FindViewById<TextView>(Resource.Id.IdidItWith);
-			iDidItWith.Text = h2;
+			iDidItWith.Text = iDidItWithText;
 
 			autographOne = view.FindViewById<ImageView>(Resource.Id.autographOne);
 			// Signature paths are loaded directly; a null path or unreadable file leaves the image

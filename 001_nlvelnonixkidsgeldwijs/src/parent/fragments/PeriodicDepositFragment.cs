@@ -205,14 +205,14 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             {
                 var parentList = Jeugdsparen_Common.BusinessLogic.Instance.GetProfielenOuder();
                 // The first parent profile supplies the picture; an empty parent list throws here.
-                var parentPicture = parentList[0];
+                var parentProfile = parentList[0];
 
                 //Add the message to the database
                 var message = Jeugdsparen_Common.BusinessLogic.Instance.CreateBericht();
                 message.bericht = string.Format(Resources.GetString(Resource.String.PeriodicDepositStartMessageSingular), _pocketMoneySchedule.waarde.ToString("#,##0.00"));
                 message.profielId = _pocketMoneySchedule.profielId;
                 message.verzondenDatum = DateTime.Now;
-                message.plaatje = parentPicture.foto;
+                message.plaatje = parentProfile.foto;
                 Jeugdsparen_Common.BusinessLogic.Instance.UpdateBericht(message, true);
 
                 //Create deposit and add to transactions

@@ -36,9 +36,9 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 			// Attribute index 0 is the first attribute of the MoneyButton styleable, read as a
 			// string.
 			TypedArray a = context.ObtainStyledAttributes (attrs, Resource.Styleable.MoneyButton);
-			string getAttribute = a.GetString (0);
+			string typeAttribute = a.GetString (0);
 			// A missing attribute yields null, which also gives the default type 1.
-			if (!string.IsNullOrEmpty (getAttribute)) {
+			if (!string.IsNullOrEmpty (typeAttribute)) {
 				buttonType = Convert.ToInt32((a.GetString(0)));
 			} else {
 				buttonType = 1;

@@ -156,11 +156,11 @@ namespace nl.velnonix.kidsgeldwijs.savings.fragments
                 string randomTip = tipStrings[rnd.Next(0, tipStrings.Length)];
             
                 TextView Text = view.FindViewById<TextView>(Resource.Id.tv_SaveGoalReached);  
-                string backup = Resources.GetString(Resource.String.SaveGoalReachedText);
+                string reachedTextFormat = Resources.GetString(Resource.String.SaveGoalReachedText);
                     
                 // The format needs four arguments: name, goal amount, goal name and tip. Without a
                 // profile the text keeps its layout value.
-                Text.Text = string.Format(backup, new object[] {profile.naam, spaardoel.waarde.ToString("#,##0.00"), spaardoel.naam, randomTip });
+                Text.Text = string.Format(reachedTextFormat, new object[] {profile.naam, spaardoel.waarde.ToString("#,##0.00"), spaardoel.naam, randomTip });
             }
         }
     }
