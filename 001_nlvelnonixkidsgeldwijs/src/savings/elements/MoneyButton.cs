@@ -26,7 +26,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		{
 			Console.WriteLine ("first");
 			_context = context;
-			test ();
+			CreateBadgeViews ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -45,19 +45,19 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 			}
 			a.Recycle ();
 
-			test ();
+			CreateBadgeViews ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
 			_context = context;
-			test ();
+			CreateBadgeViews ();
 		}
 
 		/// <summary>
 		/// Makes the items required to show a badge view
 		/// </summary>
-		public void test() {
+		public void CreateBadgeViews() {
 			Console.WriteLine ("second");
 			amount = new RelativeLayout (_context);
 			amount.LayoutParameters = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
@@ -89,7 +89,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		}
 
 		public void SetBadge(int amount) {
-			// tv is made by test(), which each constructor runs.
+			// tv is made by CreateBadgeViews(), which each constructor runs.
 			tv.Text = amount.ToString();
 		}
 
