@@ -203,8 +203,7 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             // popup to help parents when no children exist yet
             if ( childrenProfiles.Count == 0 )
             {
-                int popupMessage = Resource.String.tut_start_boodschap;
-                Popup.Instance.Display( Activity, view.FindViewById( Resource.Id.savingsFrom ), Popup.PopupPosition.CenterInScreen, popupMessage, true );
+                Popup.Instance.Display( Activity, view.FindViewById( Resource.Id.savingsFrom ), Popup.PopupPosition.CenterInScreen, Resource.String.tut_start_boodschap, true );
             }
             childrenProfiles = null;
             GC.Collect();

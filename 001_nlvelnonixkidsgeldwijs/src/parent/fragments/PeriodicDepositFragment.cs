@@ -274,7 +274,6 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
 
         private double ConvertToAmount(string euros, string cents)
         {
-            double euroAmount;
             //To avoid input of an empty string we replace any empty string with '0', in case of _euros_ this is required in order to convert it to an integer.
 
             var euro = string.IsNullOrEmpty(euros) ? "0" : euros;
@@ -285,8 +284,7 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             var _euros = System.Convert.ToInt16(euro);
             var _cents = System.Convert.ToDouble(cent) / 100;
 
-            euroAmount = _euros + _cents;
-            return euroAmount;
+            return _euros + _cents;
         }
 
         private void LoadAvatar(View view)
