@@ -103,7 +103,7 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             if (e.ActionId == ImeAction.Next || e.ActionId == ImeAction.Done)
             {
                 var cents = (EditText)sender;
-                var service = (InputMethodManager)((Android.Content.Context)Activity).GetSystemService(Context.InputMethodService);
+                var service = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
                 service.HideSoftInputFromWindow(cents.WindowToken, 0);
             }
         }
@@ -205,14 +205,14 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             {
                 var parentList = Jeugdsparen_Common.BusinessLogic.Instance.GetProfielenOuder();
                 // The first parent profile supplies the picture; an empty parent list throws here.
-                var parentPicture = parentList[0];
+                var parentProfile = parentList[0];
 
                 //Add the message to the database
                 var message = Jeugdsparen_Common.BusinessLogic.Instance.CreateBericht();
                 message.bericht = string.Format(Resources.GetString(Resource.String.PeriodicDepositStartMessageSingular), _pocketMoneySchedule.waarde.ToString("#,##0.00"));
                 message.profielId = _pocketMoneySchedule.profielId;
                 message.verzondenDatum = DateTime.Now;
-                message.plaatje = parentPicture.foto;
+                message.plaatje = parentProfile.foto;
                 Jeugdsparen_Common.BusinessLogic.Instance.UpdateBericht(message, true);
 
                 //Create deposit and add to transactions
@@ -274,7 +274,6 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
 
         private double ConvertToAmount(string euros, string cents)
         {
-            double euroAmount;
             //To avoid input of an empty string we replace any empty string with '0', in case of _euros_ this is required in order to convert it to an integer.
 
             var euro = string.IsNullOrEmpty(euros) ? "0" : euros;
@@ -285,8 +284,7 @@ namespace nl.velnonix.kidsgeldwijs.parent.fragments
             var _euros = System.Convert.ToInt16(euro);
             var _cents = System.Convert.ToDouble(cent) / 100;
 
-            euroAmount = _euros + _cents;
-            return euroAmount;
+            return _euros + _cents;
         }
 
         private void LoadAvatar(View view)

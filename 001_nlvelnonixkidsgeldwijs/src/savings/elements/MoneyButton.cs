@@ -26,7 +26,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		{
 			Console.WriteLine ("first");
 			_context = context;
-			test ();
+			CreateBadgeViews ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs) : base(context, attrs)
@@ -36,28 +36,28 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 			// Attribute index 0 is the first attribute of the MoneyButton styleable, read as a
 			// string.
 			TypedArray a = context.ObtainStyledAttributes (attrs, Resource.Styleable.MoneyButton);
-			string getAttribute = a.GetString (0);
+			string typeAttribute = a.GetString (0);
 			// A missing attribute yields null, which also gives the default type 1.
-			if (!string.IsNullOrEmpty (getAttribute)) {
+			if (!string.IsNullOrEmpty (typeAttribute)) {
 				buttonType = Convert.ToInt32((a.GetString(0)));
 			} else {
 				buttonType = 1;
 			}
 			a.Recycle ();
 
-			test ();
+			CreateBadgeViews ();
 		}
 
 		public MoneyButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
 		{
 			_context = context;
-			test ();
+			CreateBadgeViews ();
 		}
 
 		/// <summary>
 		/// Makes the items required to show a badge view
 		/// </summary>
-		public void test() {
+		public void CreateBadgeViews() {
 			Console.WriteLine ("second");
 			amount = new RelativeLayout (_context);
 			amount.LayoutParameters = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
@@ -89,7 +89,7 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 		}
 
 		public void SetBadge(int amount) {
-			// tv is made by test(), which each constructor runs.
+			// tv is made by CreateBadgeViews(), which each constructor runs.
 			tv.Text = amount.ToString();
 		}
 
@@ -110,10 +110,10 @@ namespace nl.velnonix.kidsgeldwijs.savings.elements
 						// the image.
 						v.SetPadding (15, 0, 0, 15);
 					}
-					((ViewGroup)amount).AddView(v); 
+					amount.AddView(v); 
 				}
 			}
-			((ViewGroup)amount).AddView(badge); 
+			amount.AddView(badge); 
 		}
 
 	}
